@@ -1,0 +1,88 @@
+using System.Linq;
+using GeoAPI.Extensions.Coverages;
+using SharpMap.Rendering;
+
+namespace SharpMap.Layers
+{
+    /// <summary>
+    /// Adaptor for the regular grid
+    /// </summary>
+    internal class RegularRenderableGridAdaptor : ICurvilinearRenderableGridAdaptor
+    {
+        private readonly IRegularGridCoverage regularGridCoverage;
+        private readonly double[] xvalues;
+        private readonly double[] yvalues;
+
+        public RegularRenderableGridAdaptor(IRegularGridCoverage regularGridCoverage)
+        {
+            this.regularGridCoverage = regularGridCoverage;
+            xvalues = regularGridCoverage.X.Values.ToArray();
+            yvalues = regularGridCoverage.Y.Values.ToArray();
+        }
+        #region ICurvilinearRenderableGridAdaptor Members
+
+        /// <summary>
+        /// <see cref="ICurvilinearRenderableGridAdaptor.NumberOfCellsX"/>
+        /// </summary>
+        public int NumberOfCellsX { get { return regularGridCoverage.SizeY + 1; } }
+
+        /// <summary>
+        /// <see cref="ICurvilinearRenderableGridAdaptor.NumberOfCellsY"/>
+        /// </summary>
+        public int NumberOfCellsY { get { return regularGridCoverage.SizeX + 1; } }
+
+        /// <summary>
+        /// <see cref="ICurvilinearRenderableGridAdaptor.GetVertexX"/>
+        /// </summary>
+        public double GetVertexX(int i, int j)
+        {
+            // The x coordinate depends only on the column index j, so i is not used.
+            return GetVertexByIndex(j, xvalues, regularGridCoverage.SizeX);
+        }
+
+        /// <summary>
+        /// <see cref="ICurvilinearRenderableGridAdaptor.GetVertexY"/>
+        /// </summary>
+        public double GetVertexY(int i, int j)
+        {
+            return GetVertexByIndex(i, yvalues, regularGridCoverage.SizeY);
+        }
+
+        private double GetVertexByIndex(int index, double[] values, int maxSize)
+        {
+            // An axis without values puts every corner at 0.
+            if(values.Length == 0)
+            {
+                return 0;
+            }
+
+            if (regularGridCoverage.PointPosition == RegularGridPointPosition.LowerLeftCornerPoint)
+            {
+                // Values already are corners here. Nothing lies past the last one, so the closing
+                // corner repeats values[maxSize - 1].
+                if(index == maxSize)
+                {
+                    return values[index - 1];    
+                }
+                return values[index];
+            }
+
+            // Values are centres here: the same half-spacing rule as RegularRenderableGrid. For
+            // {0, 10, 20} with maxSize 3, corners are -5, 5, 15, 25.
+            if (index == 0)
+            {
+                return values[0] - 0.5 * (values[1] - values[0]);
+            }
+            else if (index == maxSize)
+            {
+                return values[index - 1] + 0.5 * (values[index - 1] - values[index - 2]);
+            }
+            else
+            {
+                return values[index] - 0.5 * (values[index] - values[index - 1]);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+namespace WFDExplorer.EcologyKnowledgeBase
+{
+    /// <summary>
+    /// QBWAT Aquatic flora or Fish
+    /// </summary>
+    public enum QbwatType
+    {
+        /// <summary>
+        /// QBWAT Fish KRW
+        /// </summary>
+        Fish,
+
+        /// <summary>
+        /// QBWAT Aquatic flora KRW
+        /// </summary>
+        AquaticFlora
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using DeltaShell.Plugins.Scripting;
+using DelftTools.Utils.Aop;
+
+namespace DeltaShell.Plugins.Toolbox.Entities
+{
+    [Entity]
+    [Serializable]
+    public class ToolboxItemScriptFile : ToolboxItem, IFileBasedToolboxItem
+    {
+        private Script script;
+        private DateTime lastModified;
+
+        public string Path { get; set; }
+
+        public Script Script
+        {
+            get
+            {
+                // The script is built on first access and cached, so the file is read only once;
+                // later edits on disk do not reach this instance's Script.
+                if (script == null)
+                {
+                    script = new Script {Name = Name};
+                    // If no file exists at Path, the script carries only the item's name.
+                    if (System.IO.File.Exists(Path))
+                    {
+                        Script.Code = System.IO.File.ReadAllText(Path);
+                    }
+                }
+                return script;
+            }
+        }
+
+        public DateTime LastModified
+        {
+            get { return lastModified; }
+            set
+            {
+                if (lastModified == value)
+                {
+                    return;
+                }
+                lastModified = value;
+            }
+        }
+    }
+}
