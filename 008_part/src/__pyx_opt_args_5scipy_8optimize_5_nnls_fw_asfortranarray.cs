@@ -1,6 +1,5 @@
 using IronPython.Runtime;
 using IronPython.Runtime.Binding;
-using IronPython.Runtime.Calls;
 using IronPython.Runtime.Exceptions;
 using IronPython.Runtime.Operations;
 using IronPython.Runtime.Types;

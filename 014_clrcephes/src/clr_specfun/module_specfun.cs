@@ -12,11 +12,10 @@ using Microsoft.Scripting.Actions;
 using Microsoft.Scripting.Ast;
 using Microsoft.Scripting.Runtime;
 using Microsoft.Scripting.Utils;
-using IronPython.Runtime.Calls;
 using IronPython.Runtime.Exceptions;
 using IronPython.Runtime.Operations;
 using IronPython.Runtime.Types;
-using PythonList = IronPython.Runtime.List;
+using PythonList = IronPython.Runtime.PythonList;
 
 namespace clr_specfun {
 public static partial class module_specfun {
@@ -577,7 +576,7 @@ public static void __Pyx_InitSites(CodeContext/*!*/ __pyx_context) {
     // this site.
     __site_cvt_int_1645_29 = CallSite<Func<CallSite, object, int>>.Create(PythonOps.MakeConversionAction(__pyx_context, typeof(int), ConversionResultKind.ExplicitCast));
     // Python % dispatches on the left operand's type. On numbers the remainder takes the sign of
-    // the divisor, so -7 % 3 gives 1, where C# gives -1. On strings it performs % formatting
+    // the divisor, so -7 % 3 gives 2, where C# gives -1. On strings it performs % formatting
     // instead.
     __site_op_mod_1647_60 = CallSite<Func<CallSite, object, object, object>>.Create(PythonOps.MakeBinaryOperationAction(__pyx_context, ExpressionType.Modulo));
     CallSignature __pyx_1385 = new CallSignature(1);

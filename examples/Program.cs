@@ -1,0 +1,23 @@
+using System;
+
+namespace Examples
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            switch (args.Length > 0 ? args[0] : "")
+            {
+                case "licence":
+                    LicenceExample.Run();
+                    return 0;
+                case "modules":
+                    ModulesExample.Run();
+                    return 0;
+                default:
+                    Console.Error.WriteLine("usage: bash example.sh licence|modules");
+                    return 2;
+            }
+        }
+    }
+}
