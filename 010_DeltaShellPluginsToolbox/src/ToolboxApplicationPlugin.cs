@@ -45,7 +45,7 @@ namespace DeltaShell.Plugins.Toolbox
 
             // An empty setting falls back to a Scripts folder beside this assembly, e.g.
             // C:\App\Plugins\Toolbox.dll gives C:\App\Plugins\Scripts.
-            string scriptingDirectory = string.IsNullOrEmpty(Properties.Settings.Default.CustomScriptingFolder) ? Path.GetDirectoryName(typeof(ToolboxApplicationPlugin).Assembly.Location) + "\\Scripts" : Properties.Settings.Default.CustomScriptingFolder;
+            string scriptingDirectory = string.IsNullOrEmpty(Properties.Settings.Default.CustomScriptingFolder) ? Path.Combine(Path.GetDirectoryName(typeof(ToolboxApplicationPlugin).Assembly.Location), "Scripts") : Properties.Settings.Default.CustomScriptingFolder;
             // AdditionalOwnerCheck is called with a null owner; infos that reject it get no
             // toolbox entry.
             var toolboxBuilder = new ToolboxBuilder

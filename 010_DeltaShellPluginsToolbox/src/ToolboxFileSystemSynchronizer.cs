@@ -92,9 +92,7 @@ namespace DeltaShell.Plugins.Toolbox
             {
                 return;
             }
-            // The item's modification stamp is taken from the last access time rather than the
-            // last write time.
-            item.LastModified = File.GetLastAccessTime(e.FullPath);
+            item.LastModified = File.GetLastWriteTime(e.FullPath);
         }
         
         private static void WatcherError(object sender, ErrorEventArgs e)

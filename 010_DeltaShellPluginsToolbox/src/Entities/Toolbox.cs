@@ -15,17 +15,63 @@ namespace DeltaShell.Plugins.Toolbox.Entities
     /// </summary>
     /// <seealso cref="IToolboxItem"/>
     [Entity(FireOnCollectionChange = false)]
-    public class Toolbox : INotifyPropertyChange
+    public class Toolbox : INotifyPropertyChange, INotifyCollectionChange
     {
+        private IEventedList<ToolboxItem> items;
+        private string scriptingRootDirectory;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Reports the changes of the items, of the items in folders too.
+        /// </summary>
+        public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        public bool HasParent { get; set; }
+
         /// <summary>
         /// Gets or sets the items within this toolbox.
         /// </summary>
-        public IEventedList<ToolboxItem> Items { get; set; }
+        public IEventedList<ToolboxItem> Items
+        {
+            get { return items; }
+            set
+            {
+                if (items != null)
+                {
+                    items.CollectionChanged -= OnItemsCollectionChanged;
+                }
+                items = value;
+                if (items != null)
+                {
+                    items.CollectionChanged += OnItemsCollectionChanged;
+                }
+                OnPropertyChanged(nameof(Items));
+            }
+        }
         
         /// <summary>
         /// Gets or sets the full path of the root directory of the scripting extensions.
         /// </summary>
-        public string ScriptingRootDirectory { get; set; }
+        public string ScriptingRootDirectory
+        {
+            get { return scriptingRootDirectory; }
+            set
+            {
+                scriptingRootDirectory = value;
+                OnPropertyChanged(nameof(ScriptingRootDirectory));
+            }
+        }
+
+        private void OnItemsCollectionChanged(object sender, NotifyCollectionChangingEventArgs e)
+        {
+            CollectionChanged?.Invoke(sender, e);
+        }
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         /// <summary>
         /// Finds the <see cref="ToolboxItemFolder"/> associated with the specified <paramref name="path"/>
@@ -60,12 +106,12 @@ namespace DeltaShell.Plugins.Toolbox.Entities
             {
                 // assume rootDirectory is normalized, othe we should do extensive operations to ensure the 
                 // resulting path is normalized.
-                relativeFolderPath = relativeFolderPath.Substring(ScriptingRootDirectory.Length).TrimStart(new[] { '\\' });
+                relativeFolderPath = relativeFolderPath.Substring(ScriptingRootDirectory.Length).TrimStart(new[] { Path.DirectorySeparatorChar });
             }
 
             // Empty entries are dropped, so doubled or trailing separators do not produce empty
             // names. An empty relative path yields no names and the start folder is returned.
-            var folderNames = relativeFolderPath.Split(new[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
+            var folderNames = relativeFolderPath.Split(new[] { Path.DirectorySeparatorChar }, StringSplitOptions.RemoveEmptyEntries);
 
             // The walk starts at the first scripting folder among the top-level items; without
             // one, the toolbox's own item list is wrapped to act as the root.

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using DelftTools.Utils;
 using DelftTools.Utils.Aop;
@@ -6,18 +7,28 @@ using DelftTools.Utils.Collections;
 namespace DeltaShell.Plugins.Toolbox.Entities
 {
     /// <summary>
-    /// Base of every palette entry; the Entity aspect adds change reporting for Name, Description
-    /// and Image.
+    /// Base of every palette entry; it reports changes of Name, Description and Image.
     /// </summary>
     [Entity]
-    public abstract class ToolboxItem
+    public abstract class ToolboxItem : INotifyPropertyChanged
     {
-        public string Name { get; set; }
-        public string Description { get; set; }
-        public Image Image { get; set; }
+        private string name;
+        private string description;
+        private Image image;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string Name { get { return name; } set { name = value; OnPropertyChanged(nameof(Name)); } }
+        public string Description { get { return description; } set { description = value; OnPropertyChanged(nameof(Description)); } }
+        public Image Image { get { return image; } set { image = value; OnPropertyChanged(nameof(Image)); } }
 
         protected ToolboxItem()
         {
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

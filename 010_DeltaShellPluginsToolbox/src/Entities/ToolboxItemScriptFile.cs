@@ -11,7 +11,9 @@ namespace DeltaShell.Plugins.Toolbox.Entities
         private Script script;
         private DateTime lastModified;
 
-        public string Path { get; set; }
+        private string path;
+
+        public string Path { get { return path; } set { path = value; OnPropertyChanged(nameof(Path)); } }
 
         public Script Script
         {
@@ -42,6 +44,7 @@ namespace DeltaShell.Plugins.Toolbox.Entities
                     return;
                 }
                 lastModified = value;
+                OnPropertyChanged(nameof(LastModified));
             }
         }
     }

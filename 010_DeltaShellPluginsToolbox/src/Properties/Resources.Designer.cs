@@ -147,7 +147,7 @@ namespace DeltaShell.Plugins.Toolbox.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {Error: Error}: {0}.
+        ///   Looks up a localized string similar to Error - {0}.
         /// </summary>
         internal static string ToolboxFileSystemSynchronizer_WatcherError_Error____0_ {
             get {
