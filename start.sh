@@ -1,4 +1,7 @@
 #!/usr/bin/env bash
-# Starts the program: the toolbox host. The host comes with the toolbox plug-in folders (010, 005).
-echo "start.sh: the toolbox host is not in the build yet (folders 010 and 005 come later)." >&2
-exit 1
+# Starts the program: the toolbox host (a WinForms window under Mono).
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build examples/Examples.csproj -nologo -v quiet >/dev/null
+exec mono examples/bin/Debug/net48/Examples.exe toolbox "$@"

@@ -4,6 +4,7 @@ namespace Examples
 {
     public static class Program
     {
+        [STAThread]
         public static int Main(string[] args)
         {
             switch (args.Length > 0 ? args[0] : "")
@@ -14,8 +15,11 @@ namespace Examples
                 case "modules":
                     ModulesExample.Run();
                     return 0;
+                case "toolbox":
+                    ToolboxHost.Run();
+                    return 0;
                 default:
-                    Console.Error.WriteLine("usage: bash example.sh licence|modules");
+                    Console.Error.WriteLine("usage: bash example.sh licence|modules|toolbox");
                     return 2;
             }
         }

@@ -96,7 +96,10 @@ namespace DeltaShell.Plugins.Toolbox.Gui
                         // The path and scroll position are applied only after the view exists;
                         // setting them before opening would have no view to act on.
                         scriptingView.Path = sf.Path;
-                        scriptingView.ScrollToLine(sm.LineNumber);
+                        if (sm != null)
+                        {
+                            scriptingView.ScrollToLine(sm.LineNumber);
+                        }
 
                         Gui.DocumentViews.SetTooltip(scriptingView, sf.Path);
                     },

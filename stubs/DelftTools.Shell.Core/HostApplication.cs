@@ -1,5 +1,6 @@
 // Stand-in for the maker's host application (DelftTools.Shell.Core): it holds the plug-ins, the
 // project and the script runner, and activates the plug-ins in the order they were added.
+using System;
 using System.Collections.Generic;
 
 namespace DelftTools.Shell.Core
@@ -61,6 +62,8 @@ namespace DelftTools.Shell.Core
     {
         private readonly List<object> items = new List<object>();
 
+        public event EventHandler ItemAdded;
+
         public IEnumerable<object> Items
         {
             get { return items; }
@@ -69,6 +72,7 @@ namespace DelftTools.Shell.Core
         public void Add(object item)
         {
             items.Add(item);
+            ItemAdded?.Invoke(this, EventArgs.Empty);
         }
     }
 }

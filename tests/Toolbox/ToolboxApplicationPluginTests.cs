@@ -15,6 +15,7 @@ using Xunit;
 
 namespace Tests.Toolbox
 {
+    [Collection("Toolbox")]
     public class ToolboxApplicationPluginTests : IDisposable
     {
         private readonly string scripts = Path.Combine(Path.GetTempPath(), "toolbox-" + Guid.NewGuid().ToString("N"));

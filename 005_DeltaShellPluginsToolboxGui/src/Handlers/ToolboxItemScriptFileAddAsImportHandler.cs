@@ -45,7 +45,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
             }
 
             var name = toolboxItem.Path.Replace(Toolbox.ScriptingRootDirectory, "")
-                .Replace('\\', '.')
+                .Replace(Path.DirectorySeparatorChar, '.')
                 .TrimStart('.')
                 .Replace(".py", "");
             // With an alias the user picks the name; cancelling the dialog inserts nothing and

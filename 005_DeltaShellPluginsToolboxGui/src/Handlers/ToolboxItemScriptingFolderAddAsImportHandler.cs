@@ -45,7 +45,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
             // The folder path becomes a dotted package name relative to the scripting root, e.g.
             // root\\lib\\geo gives "lib.geo". The root itself gives an empty name.
             var name = toolboxItem.Path.Replace(Toolbox.ScriptingRootDirectory, "")
-                .Replace('\\', '.')
+                .Replace(Path.DirectorySeparatorChar, '.')
                 .TrimStart('.');
             // Cancelling the alias dialog inserts nothing and reports failure.
             if (UseAlias)

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -8,7 +9,7 @@ using DeltaShell.Plugins.Toolbox.Handlers;
 namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
 {
     /// <summary>
-    /// Opens the item's folder in Windows Explorer; for a script file, the folder that holds it.
+    /// Opens the item's folder in the file manager; for a script file, the folder that holds it.
     /// </summary>
     public class ToolboxItemScriptingFolderOpenInWinExplorer : IToolboxItemHandler
     {
@@ -44,7 +45,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
                 EnableRaisingEvents = false,
                 StartInfo =
                 {
-                    FileName = "Explorer.exe",
+                    FileName = Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : "Explorer.exe",
                     Arguments = string.Format("\"{0}\"", path),
                     WindowStyle = ProcessWindowStyle.Normal
                 }
@@ -56,7 +57,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
 
         public bool CanActivate(ToolboxItem item)
         {
-            return true;
+            return IsIntendedFor(item);
         }
 
         /// <summary>

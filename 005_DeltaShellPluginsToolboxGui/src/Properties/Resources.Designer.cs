@@ -301,7 +301,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to  using alias.
+        ///   Looks up a localized string similar to  (using alias).
         /// </summary>
         public static string ToolboxItem_Name___using_alias_ {
             get {
@@ -310,7 +310,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Add as import &apos;{0}&apos;....
+        ///   Looks up a localized string similar to Add as import{0}....
         /// </summary>
         public static string ToolboxItem_Name_Add_as_import_0_ {
             get {
@@ -382,7 +382,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Enter alias for {0} as {1}.
+        ///   Looks up a localized string similar to Enter alias for import.
         /// </summary>
         public static string ToolboxItem_OnActivate_Enter_alias_for_import {
             get {
@@ -409,7 +409,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to from {0} import {1}.
+        ///   Looks up a localized string similar to from {0} import *{1}.
         /// </summary>
         public static string ToolboxItem_OnActivate_from__0__import___1_ {
             get {
@@ -472,7 +472,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Exception - {0}.
+        ///   Looks up a localized string similar to Exception - .
         /// </summary>
         public static string ToolboxItemScriptingFolderAddNewScriptFromExistingHandler_OnActivate_Exception___ {
             get {

@@ -32,6 +32,19 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Views
         private DelftTools.Controls.Swf.TreeViewControls.TreeView treeView;
         private FolderBrowserDialog folderBrowserDialog1;
 
+        public ToolboxTreeView()
+        {
+            InitializeComponent();
+            var handlerList = new EventedList<IToolboxItemHandler>();
+            handlerList.CollectionChanged += ToolboxTreeView_CollectionChanged;
+            handlers = handlerList;
+            toolboxItemNodePresenter = new ToolboxItemNodePresenter { GetToolboxItemContextMenu = GetToolboxItemContextMenu };
+            treeView.NodePresenters.Add(new ToolboxNodePresenter { ChangeScriptingFolder = SetScriptingFolder });
+            treeView.NodePresenters.Add(toolboxItemNodePresenter);
+            treeView.NodePresenters.Add(new ScriptMemberInfoNodePresenter());
+            treeView.DoubleClick += TreeViewDoubleClick;
+        }
+
         public ITreeView TreeView
         {
             get

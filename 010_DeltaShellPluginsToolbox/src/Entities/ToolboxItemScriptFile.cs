@@ -19,8 +19,8 @@ namespace DeltaShell.Plugins.Toolbox.Entities
         {
             get
             {
-                // The script is built on first access and cached, so the file is read only once;
-                // later edits on disk do not reach this instance's Script.
+                // The script is built on first access and cached; later edits on disk reach it when
+                // LastModified changes.
                 if (script == null)
                 {
                     script = new Script {Name = Name};
@@ -44,6 +44,10 @@ namespace DeltaShell.Plugins.Toolbox.Entities
                     return;
                 }
                 lastModified = value;
+                if (script != null && System.IO.File.Exists(Path))
+                {
+                    script.Code = System.IO.File.ReadAllText(Path);
+                }
                 OnPropertyChanged(nameof(LastModified));
             }
         }

@@ -1,0 +1,82 @@
+// Stand-in for the maker's utility library DelftTools.Utils: small helpers for collections, member
+// names, images and resource-based attributes.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Resources;
+
+namespace DelftTools.Utils
+{
+    public class ResourcesDisplayNameAttribute : DisplayNameAttribute
+    {
+        public ResourcesDisplayNameAttribute(Type resourceType, string resourceName)
+            : base(ResourceText.Get(resourceType, resourceName))
+        {
+        }
+    }
+
+    public class ResourcesCategoryAttribute : CategoryAttribute
+    {
+        public ResourcesCategoryAttribute(Type resourceType, string resourceName)
+            : base(ResourceText.Get(resourceType, resourceName))
+        {
+        }
+    }
+
+    internal static class ResourceText
+    {
+        /// <summary>The text of a key of a generated resources class.</summary>
+        public static string Get(Type resourceType, string resourceName)
+        {
+            var property = resourceType.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return ((ResourceManager)property.GetValue(null)).GetString(resourceName);
+        }
+    }
+}
+
+namespace DelftTools.Utils.Collections
+{
+    public static class EnumerableExtensions
+    {
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+            {
+                action(item);
+            }
+        }
+    }
+}
+
+namespace DelftTools.Utils.Reflection
+{
+    public static class TypeUtils
+    {
+        /// <summary>The name of the member in e.g. f => f.Name, also when the value is boxed.</summary>
+        public static string GetMemberName<T>(Expression<Func<T, object>> expression)
+        {
+            var body = expression.Body as UnaryExpression;
+            return ((MemberExpression)(body != null ? body.Operand : expression.Body)).Member.Name;
+        }
+    }
+}
+
+namespace DelftTools.Utils.Drawing
+{
+    public static class ImageExtensions
+    {
+        /// <summary>A copy of the image with the overlay drawn into the given rectangle.</summary>
+        public static Image AddOverlayImage(this Image image, Image overlay, int x, int y, int width, int height)
+        {
+            var result = new Bitmap(image);
+            using (var graphics = Graphics.FromImage(result))
+            {
+                graphics.DrawImage(overlay, x, y, width, height);
+            }
+            return result;
+        }
+    }
+}
