@@ -1,9 +1,13 @@
 using System.Collections.Generic;
 using DelftTools.Shell.Core;
+using WFDExplorer.EcologyKnowledgeBase.DecisionTrees;
 
 namespace Examples
 {
-    /// <summary>A plug-in of the example that offers a model and a data item for the palette.</summary>
+    /// <summary>
+    /// A plug-in of the example that offers the ecology knowledge model and its knowledge tables
+    /// for the palette.
+    /// </summary>
     public class ExamplePlugin : ApplicationPlugin
     {
         public override string Name
@@ -28,12 +32,16 @@ namespace Examples
 
         public override IEnumerable<ModelInfo> GetModelInfos()
         {
-            yield break;
+            yield return new ModelInfo { Name = "Ecology knowledge model", Category = "Ecology", CreateModel = owner => new EcologyKnowledgeModel() };
         }
 
         public override IEnumerable<DataItemInfo> GetDataItemInfos()
         {
-            yield break;
+            yield return new DataItemInfo
+            {
+                Name = "Ecology knowledge tables", Category = "Ecology",
+                CreateData = owner => new EcologyKnowledgeModel().EcologyKnowledgeModelData
+            };
         }
     }
 }

@@ -15,11 +15,14 @@ namespace Examples
                 case "modules":
                     ModulesExample.Run();
                     return 0;
+                case "ecology":
+                    EcologyExample.Run();
+                    return 0;
                 case "toolbox":
                     ToolboxHost.Run();
                     return 0;
                 default:
-                    Console.Error.WriteLine("usage: bash example.sh licence|modules|toolbox");
+                    Console.Error.WriteLine("usage: bash example.sh licence|modules|ecology|toolbox");
                     return 2;
             }
         }

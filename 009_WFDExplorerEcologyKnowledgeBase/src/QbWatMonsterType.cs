@@ -1,12 +1,12 @@
 namespace WFDExplorer.EcologyKnowledgeBase
 {
     /// <summary>
-    /// Level of the spatial unit a sample belongs to.
+    /// What a sample was taken of: the water, the macrophytes, or both.
     /// </summary>
     public enum QbWatMonsterType
     {
-        SurfaceWaterUnit,
-        Waterbody,
-        Ecotope
+        Water,
+        Macrophytes,
+        BothMacrophyteAndWater
     }
 }

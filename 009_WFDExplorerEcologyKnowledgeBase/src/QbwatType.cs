@@ -8,11 +8,11 @@ namespace WFDExplorer.EcologyKnowledgeBase
         /// <summary>
         /// QBWAT Fish KRW
         /// </summary>
-        Fish,
+        Faunal,
 
         /// <summary>
         /// QBWAT Aquatic flora KRW
         /// </summary>
-        AquaticFlora
+        Floral
     }
 }

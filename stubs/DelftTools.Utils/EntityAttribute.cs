@@ -8,5 +8,12 @@ namespace DelftTools.Utils.Aop
     public class EntityAttribute : Attribute
     {
         public bool FireOnCollectionChange { get; set; }
+
+        public bool FireOwnerEvents { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public class NoNotifyPropertyChangeAttribute : Attribute
+    {
     }
 }

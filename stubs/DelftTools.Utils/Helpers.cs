@@ -51,6 +51,20 @@ namespace DelftTools.Utils.Collections
     }
 }
 
+namespace DelftTools.Utils.Collections.Extensions
+{
+    public static class ListExtensions
+    {
+        public static void AddRange<T>(this IList<T> list, IEnumerable<T> items)
+        {
+            foreach (var item in items)
+            {
+                list.Add(item);
+            }
+        }
+    }
+}
+
 namespace DelftTools.Utils.Reflection
 {
     public static class TypeUtils
