@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using DelftTools.Utils;
 using GeoAPI.Extensions.Coverages;
@@ -44,8 +45,9 @@ namespace SharpMap
                         double x;
                         double y;
                         double value;
-                        if (double.TryParse(strings[0], out x) && double.TryParse(strings[1], out y) &&
-                            double.TryParse(strings[2], out value))
+                        if (double.TryParse(strings[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) &&
+                            double.TryParse(strings[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y) &&
+                            double.TryParse(strings[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                         {
                             yield return new PointValue
                                              {
@@ -79,7 +81,7 @@ namespace SharpMap
                     {
                         // X and Y are right-aligned in 24-character columns, then four spaces and
                         // the value; Read accepts this because it splits on whitespace.
-                        sw.WriteLine("{0,24}{1,24}    {2}", pv.X, pv.Y, pv.Value);
+                        sw.WriteLine("{0,24:R}{1,24:R}    {2:R}", pv.X, pv.Y, pv.Value);
                     }
                 }
                 finally

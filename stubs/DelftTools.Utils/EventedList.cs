@@ -1,5 +1,6 @@
-// Stand-in for the maker's utility library DelftTools.Utils: a list that reports its changes, and
-// passes on the changes of items that are collections themselves (sender is the list that changed).
+// Stand-in for the maker's utility library DelftTools.Utils: a list that reports its changes (before,
+// cancellable, and after), and passes on the changes of items that are collections themselves (sender
+// is the list that changed).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -23,10 +24,18 @@ namespace DelftTools.Utils.Collections.Generic
             }
         }
 
+        public event NotifyCollectionChangingEventHandler CollectionChanging;
+
         public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        public bool SkipChildItemEventBubbling { get; set; }
 
         protected override void InsertItem(int index, T item)
         {
+            if (Changing(NotifyCollectionChangeAction.Add, item, index))
+            {
+                return;
+            }
             base.InsertItem(index, item);
             Subscribe(item, true);
             OnCollectionChanged(this, new NotifyCollectionChangingEventArgs(NotifyCollectionChangeAction.Add, item, index));
@@ -35,6 +44,10 @@ namespace DelftTools.Utils.Collections.Generic
         protected override void RemoveItem(int index)
         {
             var item = this[index];
+            if (Changing(NotifyCollectionChangeAction.Remove, item, index))
+            {
+                return;
+            }
             base.RemoveItem(index);
             Subscribe(item, false);
             OnCollectionChanged(this, new NotifyCollectionChangingEventArgs(NotifyCollectionChangeAction.Remove, item, index));
@@ -42,10 +55,15 @@ namespace DelftTools.Utils.Collections.Generic
 
         protected override void SetItem(int index, T item)
         {
-            Subscribe(this[index], false);
+            var oldItem = this[index];
+            if (Changing(NotifyCollectionChangeAction.Replace, item, index))
+            {
+                return;
+            }
+            Subscribe(oldItem, false);
             base.SetItem(index, item);
             Subscribe(item, true);
-            OnCollectionChanged(this, new NotifyCollectionChangingEventArgs(NotifyCollectionChangeAction.Replace, item, index));
+            OnCollectionChanged(this, new NotifyCollectionChangingEventArgs(NotifyCollectionChangeAction.Replace, item, index) { OldItem = oldItem });
         }
 
         protected override void ClearItems()
@@ -58,10 +76,18 @@ namespace DelftTools.Utils.Collections.Generic
             OnCollectionChanged(this, new NotifyCollectionChangingEventArgs(NotifyCollectionChangeAction.Reset, null, -1));
         }
 
+        /// <summary>Raises CollectionChanging; true when a handler cancelled the change.</summary>
+        private bool Changing(NotifyCollectionChangeAction action, T item, int index)
+        {
+            var args = new NotifyCollectionChangingEventArgs(action, item, index);
+            CollectionChanging?.Invoke(this, args);
+            return args.Cancel;
+        }
+
         private void Subscribe(T item, bool subscribe)
         {
             var collection = item as INotifyCollectionChange;
-            if (collection == null)
+            if (collection == null || SkipChildItemEventBubbling)
             {
                 return;
             }

@@ -94,3 +94,30 @@ namespace DelftTools.Utils.Drawing
         }
     }
 }
+
+namespace DelftTools.Utils
+{
+    public static class CultureUtils
+    {
+        /// <summary>Switches the thread to the invariant culture until the result is disposed.</summary>
+        public static IDisposable SwitchToInvariantCulture()
+        {
+            return new CultureSwitch(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private class CultureSwitch : IDisposable
+        {
+            private readonly System.Globalization.CultureInfo previous = System.Threading.Thread.CurrentThread.CurrentCulture;
+
+            public CultureSwitch(System.Globalization.CultureInfo culture)
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            public void Dispose()
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = previous;
+            }
+        }
+    }
+}

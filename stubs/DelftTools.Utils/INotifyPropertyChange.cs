@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace DelftTools.Utils
 {
-    public interface INotifyPropertyChange : INotifyPropertyChanged
+    public interface INotifyPropertyChange : INotifyPropertyChanged, INotifyPropertyChanging
     {
         bool HasParent { get; set; }
     }

@@ -26,12 +26,31 @@ namespace DelftTools.Utils.Collections
         public object Item { get; private set; }
 
         public int Index { get; private set; }
+
+        /// <summary>The item replaced, for Replace.</summary>
+        public object OldItem { get; set; }
+
+        /// <summary>Set by a CollectionChanging handler to stop the change.</summary>
+        public bool Cancel { get; set; }
     }
+
+    public delegate void NotifyCollectionChangingEventHandler(object sender, NotifyCollectionChangingEventArgs e);
 
     public delegate void NotifyCollectionChangedEventHandler(object sender, NotifyCollectionChangingEventArgs e);
 
-    public interface INotifyCollectionChange
+    public interface INotifyCollectionChanging
+    {
+        event NotifyCollectionChangingEventHandler CollectionChanging;
+    }
+
+    public interface INotifyCollectionChanged
     {
         event NotifyCollectionChangedEventHandler CollectionChanged;
+    }
+
+    public interface INotifyCollectionChange : INotifyCollectionChanging, INotifyCollectionChanged
+    {
+        /// <summary>When set, the changes of items that are collections themselves are not passed on.</summary>
+        bool SkipChildItemEventBubbling { get; set; }
     }
 }

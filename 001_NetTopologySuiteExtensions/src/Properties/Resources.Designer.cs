@@ -121,7 +121,7 @@ namespace NetTopologySuite.Extensions.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid sample distance ({0}); number of samples per operation is limited to {1}.
+        ///   Looks up a localized string similar to Invalid sample distance; number of samples per operation is limited to {0}.
         /// </summary>
         public static string ContourOperation_ValidateSampleDistance_Invalid_sample_distance__number_of_samples_per_operation_is_limited_to__0_ {
             get {

@@ -99,7 +99,9 @@ namespace SharpMap.Layers
             int row = edgeIndex / (2 * sizeX - 1);
             int col = edgeIndex - row * (2 * sizeX - 1);
 
-            return row * sizeX + col;
+            // Past the x.Length horizontal edges, position col is the vertical edge from vertex
+            // col - x.Length.
+            return row * sizeX + (col < x.Length ? col : col - x.Length);
         }
 
         /// <summary>
@@ -119,7 +121,7 @@ namespace SharpMap.Layers
                 return row * sizeX + col + 1;
             } else                       // Vertical edge
             {
-                return (row + 1) * sizeX + col;
+                return (row + 1) * sizeX + col - x.Length;
             }
         }
         
@@ -176,13 +178,13 @@ namespace SharpMap.Layers
             {
                 if (j > 0) 
                     cellIndices.Add(vertexIndex - sizeX - i);
-                if (j < sizeY - 1)
+                if (j < sizeX - 1)
                     cellIndices.Add(vertexIndex - sizeX - i + 1);
             }
 
             if (i < sizeY - 1)
             {
-                if (j < x.Length - 1) 
+                if (j < x.Length) 
                     cellIndices.Add(vertexIndex - i);
                 if (j > 0)
                     cellIndices.Add(vertexIndex - i - 1);

@@ -7,8 +7,7 @@ using System.Runtime.InteropServices;
 namespace SharpMap.Rendering
 {
     /// <summary>
-    /// Draws lines with GDI on the device context and fills and text with GDI+, switching between
-    /// the two as needed, because GDI+ cannot draw while the context is held.
+    /// Draws lines, fills and text with GDI+.
     /// </summary>
     public class GdiPrimitivesRenderer : IPrimitivesRenderer, IDisposable
     {
@@ -19,6 +18,7 @@ namespace SharpMap.Rendering
         private Graphics graphics;
         private IntPtr lastPenPtr;
         private SolidBrush lastBrush;
+        private Color drawColor;
 
         [DllImport("gdi32.dll", EntryPoint = "LineTo")]
         private static extern bool LineTo(IntPtr hdc, int nXEnd, int nYEnd);
@@ -56,13 +56,8 @@ namespace SharpMap.Rendering
 
         public void SetDrawColor(Color c)
         {
-            SwitchToGdi();
-            DisposeLastPen();
-            // GDI takes colors in Win32 order, not ARGB; pen style 0 is a solid line one pixel
-            // wide.
-            lastPenPtr = CreatePen(0, 1, (uint)ColorTranslator.ToWin32(c));
-            // Selecting the pen needs the context, which SwitchToGdi just acquired.
-            SelectObject(hdc, lastPenPtr);
+            // Lines are drawn with GDI+ (gdi32's pens are not there under Mono).
+            drawColor = c;
         }
 
         public void SetFillColor(Color c)
@@ -86,11 +81,11 @@ namespace SharpMap.Rendering
 
         public void DrawLine(float x1, float y1, float x2, float y2, float width = 1f)
         {
-            SwitchToGdi();
-            // Coordinates are cut to whole pixels; the width argument is ignored and the selected
-            // pen's width is always used.
-            MoveToEx(hdc, (int)x1, (int)y1, IntPtr.Zero);
-            LineTo(hdc, (int)x2, (int)y2);
+            SwitchToGdiPlus();
+            using (var pen = new Pen(drawColor, width))
+            {
+                graphics.DrawLine(pen, x1, y1, x2, y2);
+            }
         }
 
         public void FillCircle(PointF circle, float diameter)

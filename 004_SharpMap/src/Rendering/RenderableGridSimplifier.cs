@@ -155,8 +155,9 @@ namespace SharpMap.Rendering
 
             var mapEnvelope = Map.Envelope;
             var viewMapEnvelope = new RectangleF((float)mapEnvelope.MinX, (float)mapEnvelope.MinY, (float)mapEnvelope.Width, (float)mapEnvelope.Height);
-            // Returns array indices of items whose boxes fall in the current map view.
-            var arrayIndicesToRender = quadTree.GetIndices(ref viewMapEnvelope);
+            // Returns array indices of items whose boxes fall in the current map view, each once
+            // (an item is kept in every leaf its box touches).
+            var arrayIndicesToRender = quadTree.GetIndices(ref viewMapEnvelope).Distinct().ToList();
 
             return arrayIndicesToRender;
         }

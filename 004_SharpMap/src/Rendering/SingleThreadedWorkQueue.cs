@@ -20,7 +20,7 @@ namespace SharpMap.Rendering
 
         private readonly ManualResetEvent idleResetEvent = new ManualResetEvent(true);
 
-        private bool canceled;
+        private bool running;
 
         public SingleThreadedWorkQueue(string threadName)
         {
@@ -31,27 +31,23 @@ namespace SharpMap.Rendering
         private void WorkLoop()
         {
             bool exit = false;
-            // Cleared here and set only after the loop ends, so WaitTillIdle blocks until the
-            // queue is drained.
-            idleResetEvent.Reset();
             while (!exit)
             {
                 try
                 {
                     Action actionInQueue;
                     // TryTake without a timeout does not block: an empty queue ends the thread,
-                    // and the next Enqueue starts a new one.
-                    bool taken = actionQueue.TryTake(out actionInQueue);
-                    if (!taken)
+                    // and the next Enqueue starts a new one. Taking and ending are one step
+                    // against Enqueue, so no action is left behind, and the queue is idle then.
+                    lock (actionQueue)
                     {
-                        exit = true;
-                        continue;
-                    }
-                    // After CancelAllActions, remaining actions are taken and dropped; the flag is
-                    // cleared once the queue is empty.
-                    if (canceled)
-                    {
-                        continue;
+                        if (!actionQueue.TryTake(out actionInQueue))
+                        {
+                            exit = true;
+                            running = false;
+                            idleResetEvent.Set();
+                            continue;
+                        }
                     }
                     lock (this)
                     {
@@ -72,15 +68,17 @@ namespace SharpMap.Rendering
                     }
                 }
             }
-            canceled = false;
-            idleResetEvent.Set();
         }
 
         public bool IsIdle { get; private set; }
 
+        /// <summary>Drops the actions not yet started.</summary>
         public void CancelAllActions()
         {
-            this.canceled = true;
+            Action dropped;
+            while (actionQueue.TryTake(out dropped))
+            {
+            }
         }
 
         public void WaitTillIdle()
@@ -96,13 +94,19 @@ namespace SharpMap.Rendering
 
         public void Enqueue(Action action)
         {
-            actionQueue.Add(action);
-            if (thread != null && thread.IsAlive)
+            lock (actionQueue)
             {
-                return;
+                // Not idle from now on, so WaitTillIdle waits for this action.
+                idleResetEvent.Reset();
+                actionQueue.Add(action);
+                if (running)
+                {
+                    return;
+                }
+                running = true;
+                thread = new Thread(WorkLoop) { Name = threadName, IsBackground = true };
+                thread.Start();
             }
-            thread = new Thread(WorkLoop) { Name = threadName, IsBackground = true };
-            thread.Start();
         }
 
         public BlockingCollection<Action> ActionQueue

@@ -22,10 +22,16 @@ namespace DeltaShell.Plugins.Toolbox.Entities
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        public event PropertyChangingEventHandler PropertyChanging;
+
         /// <summary>
         /// Reports the changes of the items, of the items in folders too.
         /// </summary>
         public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        public event NotifyCollectionChangingEventHandler CollectionChanging;
+
+        public bool SkipChildItemEventBubbling { get; set; }
 
         public bool HasParent { get; set; }
 

@@ -15,6 +15,10 @@ namespace DeltaShell.Plugins.Toolbox.Entities
         /// </summary>
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
+        public event NotifyCollectionChangingEventHandler CollectionChanging;
+
+        public bool SkipChildItemEventBubbling { get; set; }
+
         /// <summary>
         /// Child entries of this folder; the constructor leaves this null until assigned.
         /// </summary>

@@ -80,10 +80,8 @@ namespace SharpMap.Rendering.Optimize
                 }
                 else
                 {
-                    // At index 0 the buffer holds only the placeholder. A transparent cell 0 still
-                    // lets a later cell reach this branch with cellIndex above 0 while the buffer
-                    // holds the placeholder, and then it is added with Transparent colour.
-                    if (cellIndex != 0)
+                    // While no coloured cell has been seen, the buffer holds only the placeholder.
+                    if (previousColor != Color.Transparent)
                     {
                         // add previous        
                         newVerticesPointsList.Add(previousVertices);

@@ -164,8 +164,8 @@ namespace SharpMap.Rendering.Thematics
                     if(style is VectorStyle )
                     {
                         VectorStyle vectorStyle = (VectorStyle)style;
-                        if (vectorStyle.GeometryType == typeof(GeoAPI.Geometries.IPoint) ||
-                            vectorStyle.GeometryType == typeof(GeoAPI.Geometries.IMultiPoint))
+                        if (vectorStyle.GeometryType == typeof(IPoint) ||
+                            vectorStyle.GeometryType == typeof(IMultiPoint))
                             return vectorStyle.Symbol;
                         return vectorStyle.LegendSymbol; 
                     }

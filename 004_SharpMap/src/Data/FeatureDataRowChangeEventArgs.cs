@@ -1,0 +1,8 @@
+using System;
+
+namespace SharpMap.Data
+{
+    public class FeatureDataRowChangeEventArgs : EventArgs
+    {
+    }
+}

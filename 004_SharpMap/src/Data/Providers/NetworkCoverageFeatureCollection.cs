@@ -1,0 +1,27 @@
+using System.Collections;
+using System.Linq;
+using GeoAPI.Extensions.Coverages;
+using SharpMap.Api;
+
+namespace SharpMap.Data.Providers
+{
+    /// <summary>The locations of a network coverage as features, and the coverage as it is rendered.</summary>
+    public class NetworkCoverageFeatureCollection : IFeatureProvider
+    {
+        public INetworkCoverage NetworkCoverage { get; set; }
+
+        /// <summary>The coverage as it is drawn, e.g. at one time; the coverage itself when not set.</summary>
+        public INetworkCoverage RenderedCoverage
+        {
+            get { return renderedCoverage ?? NetworkCoverage; }
+            set { renderedCoverage = value; }
+        }
+
+        private INetworkCoverage renderedCoverage;
+
+        public IList Features
+        {
+            get { return NetworkCoverage.Locations.Values.Cast<object>().ToList(); }
+        }
+    }
+}

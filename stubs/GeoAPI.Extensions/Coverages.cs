@@ -1,0 +1,48 @@
+// Stand-in for the maker's GeoAPI extensions (GeoAPI.Extensions.Coverages): coverages, functions of
+// space (and time) whose values lie on a grid, a network or features.
+using System;
+using DelftTools.Functions;
+using DelftTools.Functions.Generic;
+using GeoAPI.Extensions.CoordinateSystems;
+using GeoAPI.Extensions.Feature;
+
+namespace GeoAPI.Extensions.Coverages
+{
+    public interface ICoverage : IFunction, ICloneable
+    {
+        ICoordinateSystem CoordinateSystem { get; set; }
+
+        bool IsTimeDependent { get; }
+
+        /// <summary>The time argument of a time-dependent coverage, else null.</summary>
+        IVariable<DateTime> Time { get; }
+
+        /// <summary>A view of the coverage at one time.</summary>
+        ICoverage FilterTime(DateTime time);
+    }
+
+    /// <summary>Values on the cells of a regular grid of SizeX by SizeY cells; X and Y hold the cell centres.</summary>
+    public interface IRegularGridCoverage : ICoverage
+    {
+        int SizeX { get; }
+
+        int SizeY { get; }
+
+        double DeltaX { get; }
+
+        double DeltaY { get; }
+
+        IVariable<double> X { get; }
+
+        IVariable<double> Y { get; }
+    }
+
+    public interface INetworkLocation : IFeature
+    {
+    }
+
+    public interface INetworkCoverage : ICoverage
+    {
+        IVariable<INetworkLocation> Locations { get; }
+    }
+}

@@ -1,0 +1,51 @@
+// Stand-in for the maker's GeoAPI extensions (GeoAPI.Extensions): features, their attributes, and
+// feature/data pairs.
+using System;
+using System.Collections.Generic;
+using DelftTools.Utils.Data;
+
+namespace GeoAPI.Extensions.Feature
+{
+    public interface IFeature : IUnique<long>, ICloneable
+    {
+        IGeometry Geometry { get; set; }
+
+        IFeatureAttributeCollection Attributes { get; set; }
+    }
+
+    public interface IFeatureAttributeCollection : IDictionary<string, object>, ICloneable
+    {
+    }
+
+    public interface IFeatureData
+    {
+        IFeature Feature { get; set; }
+
+        object Data { get; set; }
+    }
+}
+
+namespace GeoAPI.Extensions.Feature.Generic
+{
+    public interface IFeatureData<TData, TFeature> : IFeatureData where TFeature : IFeature
+    {
+        new TFeature Feature { get; set; }
+
+        new TData Data { get; set; }
+    }
+}
+
+namespace GeoAPI.Extensions.CoordinateSystems
+{
+    public interface ICoordinateSystem : ICloneable
+    {
+        string Name { get; }
+    }
+}
+
+namespace GeoAPI.Extensions.Networks
+{
+    public interface INetwork
+    {
+    }
+}
