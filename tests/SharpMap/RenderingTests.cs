@@ -90,6 +90,7 @@ namespace Tests.SharpMap
             yield return new object[] { new GridCellFlatCoverageRenderer(), false, new Point(10, 30), Color.Red };
             yield return new object[] { new GridCellFlatCoverageRenderer(), false, new Point(30, 10), Color.Blue };
             yield return new object[] { new GridCellPointCoverageRenderer(), false, new Point(30, 10), Color.Blue };
+            yield return new object[] { new GridCellSmoothCoverageRenderer(), false, new Point(20, 20), Color.FromArgb(127, 0, 128) };
             yield return new object[] { new GridVertexRenderer { RenderModeVertex = RenderModeVertex.Point }.CoverageRenderer, true, new Point(20, 20), Color.FromArgb(127, 0, 128) };
             yield return new object[] { new GridVertexRenderer { RenderModeVertex = RenderModeVertex.Line }.CoverageRenderer, true, new Point(20, 20), Color.FromArgb(127, 0, 128) };
             yield return new object[] { new GridVertexRenderer { RenderModeVertex = RenderModeVertex.FillSmooth }.CoverageRenderer, true, new Point(20, 20), Color.FromArgb(127, 0, 128) };
