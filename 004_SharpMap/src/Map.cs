@@ -1,5 +1,6 @@
 using System.Drawing;
 using DelftTools.Utils.Collections.Generic;
+using GeoAPI.Extensions.CoordinateSystems;
 using GeoAPI.Geometries;
 using SharpMap.Api;
 using SharpMap.Api.Layers;
@@ -19,6 +20,9 @@ namespace SharpMap
             Zoom = 1;
             Layers = new EventedList<ILayer>();
         }
+
+        /// <summary>Makes the coordinate systems and transformations between them.</summary>
+        public static ICoordinateSystemFactory CoordinateSystemFactory { get; set; } = new CoordinateSystemFactory();
 
         public IEventedList<ILayer> Layers { get; private set; }
 

@@ -1,12 +1,13 @@
 // Stand-in for the maker's utility library DelftTools.Utils: a list that reports its changes (before,
-// cancellable, and after), and passes on the changes of items that are collections themselves (sender
-// is the list that changed).
+// cancellable, and after), and passes on the property changes of its items and the changes of items
+// that are collections themselves (sender is the item or the list that changed).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 
 namespace DelftTools.Utils.Collections.Generic
 {
-    public interface IEventedList<T> : IList<T>, INotifyCollectionChange
+    public interface IEventedList<T> : IList<T>, INotifyCollectionChange, INotifyPropertyChanged
     {
     }
 
@@ -27,6 +28,9 @@ namespace DelftTools.Utils.Collections.Generic
         public event NotifyCollectionChangingEventHandler CollectionChanging;
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        /// <summary>The property changes of the items, with the item as sender.</summary>
+        public event PropertyChangedEventHandler PropertyChanged;
 
         public bool SkipChildItemEventBubbling { get; set; }
 
@@ -86,6 +90,15 @@ namespace DelftTools.Utils.Collections.Generic
 
         private void Subscribe(T item, bool subscribe)
         {
+            var notifier = item as INotifyPropertyChanged;
+            if (notifier != null)
+            {
+                notifier.PropertyChanged -= OnPropertyChanged;
+                if (subscribe)
+                {
+                    notifier.PropertyChanged += OnPropertyChanged;
+                }
+            }
             var collection = item as INotifyCollectionChange;
             if (collection == null || SkipChildItemEventBubbling)
             {
@@ -96,6 +109,11 @@ namespace DelftTools.Utils.Collections.Generic
             {
                 collection.CollectionChanged += OnCollectionChanged;
             }
+        }
+
+        private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            PropertyChanged?.Invoke(sender, e);
         }
 
         private void OnCollectionChanged(object sender, NotifyCollectionChangingEventArgs e)

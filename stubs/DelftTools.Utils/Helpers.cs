@@ -75,6 +75,12 @@ namespace DelftTools.Utils.Reflection
             var body = expression.Body as UnaryExpression;
             return ((MemberExpression)(body != null ? body.Operand : expression.Body)).Member.Name;
         }
+
+        /// <summary>The name of the member in e.g. () => data.Dirty.</summary>
+        public static string GetMemberName<T>(Expression<Func<T>> expression)
+        {
+            return ((MemberExpression)expression.Body).Member.Name;
+        }
     }
 }
 

@@ -8,7 +8,7 @@ using GeoAPI.Extensions.Feature;
 
 namespace GeoAPI.Extensions.Coverages
 {
-    public interface ICoverage : IFunction, ICloneable
+    public interface ICoverage : IFunction, IFeature
     {
         ICoordinateSystem CoordinateSystem { get; set; }
 
@@ -35,6 +35,21 @@ namespace GeoAPI.Extensions.Coverages
         IVariable<double> X { get; }
 
         IVariable<double> Y { get; }
+    }
+
+    /// <summary>Values at Size1 by Size2 points, whose coordinates X and Y hold, indexed [i, j].</summary>
+    public interface IDiscreteGridPointCoverage : ICoverage
+    {
+        int Size1 { get; }
+
+        int Size2 { get; }
+
+        IVariable<double> X { get; }
+
+        IVariable<double> Y { get; }
+
+        /// <summary>Gives the grid new points; the values stay when the size does.</summary>
+        void Resize(int size1, int size2, double[] x, double[] y);
     }
 
     public interface INetworkLocation : IFeature

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using DelftTools.Utils.Data;
+using GeoAPI.Extensions.CoordinateSystems;
 
 namespace GeoAPI.Extensions.Feature
 {
@@ -11,6 +12,12 @@ namespace GeoAPI.Extensions.Feature
         IGeometry Geometry { get; set; }
 
         IFeatureAttributeCollection Attributes { get; set; }
+    }
+
+    /// <summary>A feature that knows its own coordinate system.</summary>
+    public interface IComplexFeature : IFeature
+    {
+        ICoordinateSystem CoordinateSystem { get; set; }
     }
 
     public interface IFeatureAttributeCollection : IDictionary<string, object>, ICloneable
@@ -32,14 +39,6 @@ namespace GeoAPI.Extensions.Feature.Generic
         new TFeature Feature { get; set; }
 
         new TData Data { get; set; }
-    }
-}
-
-namespace GeoAPI.Extensions.CoordinateSystems
-{
-    public interface ICoordinateSystem : ICloneable
-    {
-        string Name { get; }
     }
 }
 

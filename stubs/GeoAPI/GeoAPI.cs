@@ -1,6 +1,6 @@
-// Stand-in for GeoAPI (not served): its names are aliases to NetTopologySuite 2.6 and ProjNET 2.0 (see
-// GeoAPI.props); this file, compiled into each project that uses them, declares the GeoAPI namespaces the
-// code imports and the members that NetTopologySuite 2.6 names otherwise.
+// Stand-in for GeoAPI (not served): its geometry names are aliases to NetTopologySuite 2.6 (see GeoAPI.props);
+// this file, compiled into each project that uses them, declares the GeoAPI namespaces the code imports and
+// the members that NetTopologySuite 2.6 names otherwise.
 namespace GeoAPI.Geometries
 {
     internal static class GeoApiExtensions
@@ -26,14 +26,6 @@ namespace GeoAPI.Geometries
             envelope.SetCentre(centre.Coordinate, width, height);
         }
     }
-}
-
-namespace GeoAPI.CoordinateSystems
-{
-}
-
-namespace GeoAPI.CoordinateSystems.Transformations
-{
 }
 
 namespace GisSharpBlog.NetTopologySuite.Geometries

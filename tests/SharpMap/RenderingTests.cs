@@ -7,6 +7,7 @@ using GeoAPI.Extensions.Feature;
 using NetTopologySuite.Extensions.Coverages;
 using SharpMap;
 using SharpMap.Api;
+using SharpMap.Data.Providers;
 using SharpMap.Layers;
 using SharpMap.Rendering;
 using SharpMap.Rendering.Thematics;
@@ -73,7 +74,7 @@ namespace Tests.SharpMap
         {
             var coverage = new RegularGridCoverage(10, 10, 1, 1);
             var values = Enumerable.Range(0, 100).Select(i => (double)i).ToList();
-            var layer = new VectorLayer { DataSource = new Extent(0, 0, 10, 10), Map = new Map(new Size(100, 100)) { Center = new Coordinate(2.5, 2.5), Zoom = 4.8 } };
+            var layer = new VectorLayer { DataSource = new FeatureCollection(new List<IFeature> { new PointValue { X = 0, Y = 0 }, new PointValue { X = 10, Y = 10 } }, typeof(PointValue)), Map = new Map(new Size(100, 100)) { Center = new Coordinate(2.5, 2.5), Zoom = 4.8 } };
             IList<double> reduced = values;
 
             var grid = new RenderableGridSimplifier(c => c).GetQuadTreeOptimizedGrid(layer, new RegularRenderableGrid(coverage), GridElementType.Cells, 1, true, ref reduced);
@@ -118,16 +119,6 @@ namespace Tests.SharpMap
             var labels = Draw(r => new GridLabelCoverageRenderer(GridElementType.Cells, false)
                 .Render(r, new RegularRenderableGrid(Coverage()), c => c, Theme(), new[] { 0.0, 1, 2, 3 }, null));
             Assert.Contains(Enumerable.Range(0, 20).SelectMany(x => Enumerable.Range(20, 20).Select(y => labels.GetPixel(x, y))), p => p.A > 0);
-        }
-
-        private class Extent : IFeatureProvider
-        {
-            public Extent(double minX, double minY, double maxX, double maxY)
-            {
-                Features = new List<IFeature> { new PointValue { X = minX, Y = minY }, new PointValue { X = maxX, Y = maxY } };
-            }
-
-            public IList Features { get; private set; }
         }
     }
 }

@@ -1,29 +1,24 @@
-using System;
 using System.Linq;
 using DelftTools.Functions;
-using DelftTools.Functions.Filters;
 using DelftTools.Functions.Generic;
-using GeoAPI.Extensions.CoordinateSystems;
 using GeoAPI.Extensions.Coverages;
+using GeoAPI.Geometries;
 
 namespace NetTopologySuite.Extensions.Coverages
 {
     /// <summary>
-    /// Values on a regular grid of SizeX by SizeY cells of DeltaX by DeltaY, from (OriginX, OriginY):
+    /// Values on a regular grid of SizeX by SizeY cells of DeltaX by DeltaY, from (originX, originY):
     /// a function of the cell centres Y and X, stored row by row (rows along Y).
     /// </summary>
-    public class RegularGridCoverage : Function, IRegularGridCoverage
+    public class RegularGridCoverage : Coverage, IRegularGridCoverage
     {
         public RegularGridCoverage(int sizeX, int sizeY, double deltaX, double deltaY, double originX = 0, double originY = 0)
         {
             DeltaX = deltaX;
             DeltaY = deltaY;
-            var x = new Variable<double>("x") { Values = new MultiDimensionalArray<double>(Enumerable.Range(0, sizeX).Select(i => originX + (i + 0.5) * deltaX)) };
-            var y = new Variable<double>("y") { Values = new MultiDimensionalArray<double>(Enumerable.Range(0, sizeY).Select(i => originY + (i + 0.5) * deltaY)) };
-            var values = new Variable<double>("value") { Values = new MultiDimensionalArray<double>(double.NaN, sizeY, sizeX) };
-            Arguments.Add(y);
-            Arguments.Add(x);
-            Components.Add(values);
+            Arguments.Add(new Variable<double>("y") { Values = new MultiDimensionalArray<double>(Enumerable.Range(0, sizeY).Select(i => originY + (i + 0.5) * deltaY)) });
+            Arguments.Add(new Variable<double>("x") { Values = new MultiDimensionalArray<double>(Enumerable.Range(0, sizeX).Select(i => originX + (i + 0.5) * deltaX)) });
+            Shape(sizeY, sizeX);
         }
 
         public int SizeX
@@ -50,33 +45,14 @@ namespace NetTopologySuite.Extensions.Coverages
             get { return (IVariable<double>)Arguments[0]; }
         }
 
-        public ICoordinateSystem CoordinateSystem { get; set; }
-
-        public bool IsTimeDependent
+        protected override Envelope Extent
         {
-            get { return false; }
+            get { return new Envelope(X.Values[0] - DeltaX / 2, X.Values[SizeX - 1] + DeltaX / 2, Y.Values[0] - DeltaY / 2, Y.Values[SizeY - 1] + DeltaY / 2); }
         }
 
-        public IVariable<DateTime> Time
+        public override object Clone()
         {
-            get { return null; }
-        }
-
-        public ICoverage FilterTime(DateTime time)
-        {
-            return this;
-        }
-
-        /// <summary>A copy with its own values.</summary>
-        public object Clone()
-        {
-            var clone = new RegularGridCoverage(SizeX, SizeY, DeltaX, DeltaY, X.Values[0] - DeltaX / 2, Y.Values[0] - DeltaY / 2)
-            {
-                Name = Name, CoordinateSystem = CoordinateSystem
-            };
-            clone.Components[0].NoDataValue = Components[0].NoDataValue;
-            clone.SetValues(GetValues<double>());
-            return clone;
+            return CopyTo(new RegularGridCoverage(SizeX, SizeY, DeltaX, DeltaY, X.Values[0] - DeltaX / 2, Y.Values[0] - DeltaY / 2));
         }
     }
 }

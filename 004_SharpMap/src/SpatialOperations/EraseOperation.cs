@@ -94,7 +94,7 @@ namespace SharpMap.SpatialOperations
                 // coverage is left as it was.
                 var result = (ICoverage)((ICloneable) original).Clone();
 
-                filter.ApplyToCoverage(result,
+                filter.ApplyToCoverage<double>(result,
                     (c, v) => v,
                     (c, v) => noDataValue
                 );

@@ -286,11 +286,11 @@ namespace SharpMap.SpatialOperations
             var toReturn = new List<Coordinate>(nCoverageValues);
             if (Polygons.Any())
             {
-                // The inner action only records the location, with the value stored in Z, and
-                // returns the value unchanged. The setter is a no-op, so the coverage itself is
-                // never modified here. If FilterInterior is false the roles swap, and the values
+                // The inner action only records a copy of the location, with the value stored in
+                // Z, and returns the value unchanged. The setter is a no-op, so the coverage itself
+                // is never modified here. If FilterInterior is false the roles swap, and the values
                 // outside the polygons are collected instead.
-                ApplyPolygonMaskToCoverage(coverage, (c, v) => { c.Z = v; toReturn.Add(c); return v;}, (c, v) => v,
+                ApplyPolygonMaskToCoverage(coverage, (c, v) => { toReturn.Add(new CoordinateZ(c.X, c.Y, v)); return v;}, (c, v) => v,
                     locationTransform, getCoverageValue, (cov, index, v) => { });
             }
             else {
@@ -298,11 +298,9 @@ namespace SharpMap.SpatialOperations
                 toReturn.AddRange(Enumerable.Range(0, nCoverageValues).Select(i =>
                 {
                     Coordinate location = locationTransform(coverage, i);
-                    // Writing Z changes the Coordinate object that the location delegate returned.
-                    // For some coverage types that is the coverage's own coordinate, such as a
-                    // network location's geometry coordinate or a grid vertex.
-                    location.Z = getCoverageValue(coverage, i);
-                    return location;
+                    // A copy gets the value in Z, so the coverage's own coordinates (a network
+                    // location's or a grid vertex) stay as they are.
+                    return (Coordinate)new CoordinateZ(location.X, location.Y, getCoverageValue(coverage, i));
                 }));
             }
             return toReturn;
@@ -548,7 +546,7 @@ namespace SharpMap.SpatialOperations
         private static void InitialiseAccessDelegates<T>(ICoverage coverage, out Func<ICoverage, int, Coordinate> locationTransform, out Func<ICoverage, int, T> getCoverageValue, out Action<ICoverage, int, T> setCoverageValue) where T : IConvertible
         {
             locationTransform = null;
-            getCoverageValue = GetCoverageValueSingleArgument;
+            getCoverageValue = GetCoverageValueSingleArgument<T>;
             setCoverageValue = SetCoverageValueSingleArgument;
             // Only the three unstructured subtypes get a location delegate. Any other
             // UnstructuredGridCoverage leaves locationTransform null, and later callers will fail
@@ -577,7 +575,7 @@ namespace SharpMap.SpatialOperations
                 locationTransform = GetDiscreteGridPointCoverageLocation;
                 // Discrete grids store values in two dimensions, so a flat index is mapped to row
                 // and column. All other supported types use a single index.
-                getCoverageValue = GetCoverageValueTwoArguments;
+                getCoverageValue = GetCoverageValueTwoArguments<T>;
                 setCoverageValue = SetCoverageValueTwoArguments;
             }
             else

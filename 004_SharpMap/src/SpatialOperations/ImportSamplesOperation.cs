@@ -86,13 +86,13 @@ namespace SharpMap.SpatialOperations {
 
 
         /// <summary>
-        /// Reuses the points already in Output while nothing has marked the operation dirty;
-        /// changing FilePath or either coordinate system calls SetDirty, so the next call rereads
-        /// the file.
+        /// Reuses the points already in Output (after those of the main input) while nothing has
+        /// marked the operation dirty; changing FilePath or either coordinate system calls
+        /// SetDirty, so the next call rereads the file.
         /// </summary>
         public override IEnumerable<IPointValue> GetPoints() {
             if (!Dirty && Output.Provider != null)
-                return Output.Provider.Features.OfType<IPointValue>();
+                return Output.Provider.Features.OfType<IPointValue>().Skip(HasMainInput ? MainInput.Provider.GetFeatureCount() : 0);
 
             // A missing file is an error here rather than an empty point set.
             if (!File.Exists(FilePath)) {

@@ -235,7 +235,7 @@ namespace SharpMap.SpatialOperations
                 case OverwriteType.WhereNotMissing:
                     for (int i = 0; i < points.Count; i++)
                     {
-                        if (values[i] == noDataValue)
+                        if (values[i] == noDataValue || double.IsNaN(values[i]) && double.IsNaN(noDataValue))
                         {
                             mask[i] = false;
                         }
@@ -244,7 +244,7 @@ namespace SharpMap.SpatialOperations
                 case OverwriteType.WhereMissing:
                     for (int i = 0; i < points.Count; i++)
                     {
-                        if (values[i] != noDataValue)
+                        if (!(values[i] == noDataValue || double.IsNaN(values[i]) && double.IsNaN(noDataValue)))
                         {
                             mask[i] = false;
                         }

@@ -37,6 +37,8 @@ namespace SharpMap.SpatialOperations
         public const string MaskInputName = "mask";
 
         private bool enabled;
+        private string name;
+        private bool dirty;
 
         /// <summary>
         /// Constructor
@@ -122,7 +124,14 @@ namespace SharpMap.SpatialOperations
         /// <summary>
         /// Operation name
         /// </summary>
-        public virtual string Name { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+
+        public virtual string Name { get { return name; } set { name = value; OnPropertyChanged(nameof(Name)); } }
 
         /// <summary>
         /// List of operation inputs
@@ -142,6 +151,7 @@ namespace SharpMap.SpatialOperations
                 //do not allow to disable the operation if it is being used as an input
                 if (this.IsUsedAsInput() && !value) { return; }
                 enabled = value;
+                OnPropertyChanged(nameof(Enabled));
 
                 // Any change of the flag, including setting it to its current value, marks the
                 // operation and its parent set for recomputation.
@@ -152,7 +162,7 @@ namespace SharpMap.SpatialOperations
         /// <summary>
         /// Dirty flag
         /// </summary>
-        public virtual bool Dirty { get; set; }
+        public virtual bool Dirty { get { return dirty; } set { dirty = value; OnPropertyChanged(nameof(Dirty)); } }
 
         public virtual ICoordinateSystem CoordinateSystem
         {
@@ -353,11 +363,11 @@ namespace SharpMap.SpatialOperations
                     return Enumerable.Empty<Polygon>();
                 }
 
-                // A shape needs more than two coordinates to be taken as a polygon. For example, a
-                // triangle listed with 3 points passes the filter, and the ring is built from
-                // exactly those coordinates.
+                // A shape needs more than two coordinates to be taken as a polygon. A polygon is
+                // taken as it is (with its holes); for other shapes the ring is built from their
+                // coordinates, closed when open. For example, a triangle listed with 3 points passes.
                 return Mask.Provider.Features.OfType<IFeature>().Where(f => f.Geometry.Coordinates.Count() > 2).Select(
-                    f => new Polygon(new LinearRing(f.Geometry.Coordinates)));
+                    f => f.Geometry as Polygon ?? new Polygon(new LinearRing(Closed(f.Geometry.Coordinates))));
             }
         }
 
@@ -399,6 +409,11 @@ namespace SharpMap.SpatialOperations
             }
         }
         
+        private static Coordinate[] Closed(Coordinate[] coordinates)
+        {
+            return coordinates[0].Equals2D(coordinates[coordinates.Length - 1]) ? coordinates : coordinates.Concat(new[] { coordinates[0] }).ToArray();
+        }
+
         public override string ToString()
         {
             return Name;

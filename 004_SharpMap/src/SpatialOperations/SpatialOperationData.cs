@@ -17,6 +17,13 @@ namespace SharpMap.SpatialOperations
     [Entity]
     public class SpatialOperationData : Unique<Int64>, ISpatialOperationData
     {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
         #region Private fields
 
         private string name;
@@ -41,6 +48,7 @@ namespace SharpMap.SpatialOperations
             set
             {
                 name = value;
+                OnPropertyChanged(nameof(Name));
             }
         }
 
@@ -71,6 +79,7 @@ namespace SharpMap.SpatialOperations
             protected set
             {
                 dirty = value;
+                OnPropertyChanged(nameof(Dirty));
             }
         }
 
@@ -100,6 +109,7 @@ namespace SharpMap.SpatialOperations
                 // A freshly assigned provider counts as up to date, which clears any earlier dirty
                 // flag.
                 Dirty = false;
+                OnPropertyChanged(nameof(Provider));
             }
         }
         
@@ -116,6 +126,7 @@ namespace SharpMap.SpatialOperations
                 if (source != null) ((INotifyPropertyChanged)source).PropertyChanged -= Source_PropertyChanged;
                 source = value;
                 if (source != null) ((INotifyPropertyChanged)source).PropertyChanged += Source_PropertyChanged;
+                OnPropertyChanged(nameof(Source));
             }
         }
 

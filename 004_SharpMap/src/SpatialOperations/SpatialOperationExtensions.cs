@@ -59,11 +59,11 @@ namespace SharpMap.SpatialOperations
         }
 
         /// <summary>
-        /// Get input by name
+        /// Get input by name; without one, the main input
         /// </summary>
         /// <param name="inputName"></param>
         /// <returns></returns>
-        public static ISpatialOperationData GetInput(this ISpatialOperation operation, String inputName)
+        public static ISpatialOperationData GetInput(this ISpatialOperation operation, String inputName = SpatialOperation.MainInputName)
         {
             return operation.Inputs.FirstOrDefault(i =>  i.Name == inputName);
         }

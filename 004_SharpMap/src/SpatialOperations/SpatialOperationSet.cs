@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using DelftTools.Utils.Aop;
 using DelftTools.Utils.Collections;
@@ -26,28 +27,67 @@ namespace SharpMap.SpatialOperations
         private bool enabled;
         private ISpatialOperationSet parent;
 
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Changes of the operations and inputs, also those of nested sets.</summary>
+        public event NotifyCollectionChangingEventHandler CollectionChanging;
+
+        public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        public bool SkipChildItemEventBubbling { get; set; }
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        private void ListCollectionChanging(object sender, NotifyCollectionChangingEventArgs e)
+        {
+            CollectionChanging?.Invoke(sender, e);
+        }
+
+        private void ListCollectionChanged(object sender, NotifyCollectionChangingEventArgs e)
+        {
+            CollectionChanged?.Invoke(sender, e);
+        }
+
+        /// <summary>Passes on the events of the list that replaces the old one.</summary>
+        private void Listen<T>(IEventedList<T> oldList, IEventedList<T> newList)
+        {
+            if (oldList != null)
+            {
+                oldList.CollectionChanging -= ListCollectionChanging;
+                oldList.CollectionChanged -= ListCollectionChanged;
+            }
+            if (newList != null)
+            {
+                newList.CollectionChanging += ListCollectionChanging;
+                newList.CollectionChanged += ListCollectionChanged;
+            }
+        }
+
         public virtual string Name
         {
             get { return name; }
-            set { name = value; }
+            set { name = value; OnPropertyChanged(nameof(Name)); }
         }
 
         public virtual IEventedList<ISpatialOperationData> Inputs
         {
             get { return inputs; }
-            set { inputs = value; }
+            set { Listen(inputs, value); inputs = value; }
         }
 
         public virtual IEventedList<ISpatialOperation> Operations
         {
             get { return operations; }
-            set { operations = value; }
+            set { Listen(operations, value); operations = value; }
         }
 
         public virtual bool Dirty
         {
             get { return dirty; }
-            protected set { dirty = value; }
+            protected set { dirty = value; OnPropertyChanged(nameof(Dirty)); }
         }
 
         public virtual ICoordinateSystem CoordinateSystem
@@ -127,7 +167,7 @@ namespace SharpMap.SpatialOperations
         public virtual bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; }
+            set { enabled = value; OnPropertyChanged(nameof(Enabled)); }
         }
 
         public SpatialOperationSet()

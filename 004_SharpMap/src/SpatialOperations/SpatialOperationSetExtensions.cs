@@ -275,7 +275,7 @@ namespace SharpMap.SpatialOperations
 
             // Only the first operation that reads from the predecessor's output is moved onto the
             // new operation. Nested-set successors keep their link.
-            var successor = parentSet.Operations.FirstOrDefault(o => o.Inputs.Any() && Equals(o.GetInput().Source, previousOperation.Output));
+            var successor = parentSet.Operations.FirstOrDefault(o => o.GetInput() != null && Equals(o.GetInput().Source, previousOperation.Output));
             if (successor != null && !(successor is ISpatialOperationSet))
             {
                 // The check against the successor comes before any relinking, so a type mismatch
@@ -327,7 +327,8 @@ namespace SharpMap.SpatialOperations
             //this doesnt hold for sets that dont have explicit inputs
             var secondFeatureType = secondOperation.GetInput().FeatureType;
             
-            var firstFeatureType = firstOperation.Output.FeatureType;
+            // An operation that has not run yet has no output type; it gives what its input takes.
+            var firstFeatureType = firstOperation.Output.FeatureType ?? (firstOperation.GetInput() == null ? null : firstOperation.GetInput().FeatureType);
 
             return secondFeatureType.IsAssignableFrom(firstFeatureType);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using DelftTools.Utils;
 using DelftTools.Utils.Aop;
 using DelftTools.Utils.Collections;
@@ -28,6 +29,11 @@ namespace SharpMap.SpatialOperations
         {
 
         }
+
+        public event PropertyChangedEventHandler PropertyChanged { add { Source.PropertyChanged += value; } remove { Source.PropertyChanged -= value; } }
+        public event NotifyCollectionChangingEventHandler CollectionChanging { add { Source.CollectionChanging += value; } remove { Source.CollectionChanging -= value; } }
+        public event NotifyCollectionChangedEventHandler CollectionChanged { add { Source.CollectionChanged += value; } remove { Source.CollectionChanged -= value; } }
+        public bool SkipChildItemEventBubbling { get { return Source.SkipChildItemEventBubbling; } set { Source.SkipChildItemEventBubbling = value; } }
 
         /// <summary>
         /// Id is stored on the proxy itself and not forwarded, so the proxy and its Source keep

@@ -77,7 +77,7 @@ namespace SharpMap.SpatialOperations
 
                     // The new value for each cell comes from the subclass at the cell's own
                     // coordinates.
-                    filter.ApplyToCoverage(result,
+                    filter.ApplyToCoverage<double>(result,
                         (c, v) => Evaluate(v, GetValueForFeature(c.X, c.Y), (double)noDataValue, OperationType)
                     );
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using GeoAPI.Extensions.Feature;
+using GeoAPI.CoordinateSystems.Transformations;
 using GeoAPI.Geometries;
 
 namespace SharpMap.Api.Layers

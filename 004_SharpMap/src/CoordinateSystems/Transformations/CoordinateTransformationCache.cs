@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GeoAPI.CoordinateSystems.Transformations;
 using GeoAPI.Geometries;
 
 namespace SharpMap.CoordinateSystems.Transformations

@@ -1,13 +1,14 @@
 using System.Collections;
 using System.Linq;
 using GeoAPI.Extensions.Coverages;
-using SharpMap.Api;
 
 namespace SharpMap.Data.Providers
 {
     /// <summary>The locations of a network coverage as features, and the coverage as it is rendered.</summary>
-    public class NetworkCoverageFeatureCollection : IFeatureProvider
+    public class NetworkCoverageFeatureCollection : FeatureCollection
     {
+        private INetworkCoverage renderedCoverage;
+
         public INetworkCoverage NetworkCoverage { get; set; }
 
         /// <summary>The coverage as it is drawn, e.g. at one time; the coverage itself when not set.</summary>
@@ -17,9 +18,7 @@ namespace SharpMap.Data.Providers
             set { renderedCoverage = value; }
         }
 
-        private INetworkCoverage renderedCoverage;
-
-        public IList Features
+        public override IList Features
         {
             get { return NetworkCoverage.Locations.Values.Cast<object>().ToList(); }
         }

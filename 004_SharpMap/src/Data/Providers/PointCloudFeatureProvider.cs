@@ -1,0 +1,47 @@
+using System;
+using System.Collections;
+using GeoAPI.Extensions.CoordinateSystems;
+using GeoAPI.Extensions.Coverages;
+using GeoAPI.Extensions.Feature;
+using NetTopologySuite.Extensions.Coverages;
+using SharpMap.Api;
+
+namespace SharpMap.Data.Providers
+{
+    /// <summary>The samples of a point cloud as features; a new provider holds an empty cloud.</summary>
+    public class PointCloudFeatureProvider : IFeatureProvider
+    {
+        public PointCloudFeatureProvider()
+        {
+            PointCloud = new PointCloud();
+        }
+
+        public PointCloud PointCloud { get; set; }
+
+        public IList Features
+        {
+            get { return (IList)PointCloud.PointValues; }
+        }
+
+        public Type FeatureType
+        {
+            get { return typeof(IPointValue); }
+        }
+
+        public ICoordinateSystem CoordinateSystem
+        {
+            get { return PointCloud.CoordinateSystem; }
+            set { PointCloud.CoordinateSystem = value; }
+        }
+
+        public IFeature GetFeature(int index)
+        {
+            return PointCloud.PointValues[index];
+        }
+
+        public int GetFeatureCount()
+        {
+            return PointCloud.PointValues.Count;
+        }
+    }
+}
