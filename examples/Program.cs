@@ -18,11 +18,14 @@ namespace Examples
                 case "ecology":
                     EcologyExample.Run();
                     return 0;
+                case "map":
+                    MapExample.Run();
+                    return 0;
                 case "toolbox":
                     ToolboxHost.Run();
                     return 0;
                 default:
-                    Console.Error.WriteLine("usage: bash example.sh licence|modules|ecology|toolbox");
+                    Console.Error.WriteLine("usage: bash example.sh licence|modules|ecology|map|toolbox");
                     return 2;
             }
         }

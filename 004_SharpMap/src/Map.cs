@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using DelftTools.Utils.Collections;
 using DelftTools.Utils.Collections.Generic;
 using GeoAPI.Extensions.CoordinateSystems;
 using GeoAPI.Geometries;
@@ -19,6 +22,14 @@ namespace SharpMap
             Center = new Coordinate(0, 0);
             Zoom = 1;
             Layers = new EventedList<ILayer>();
+            Layers.CollectionChanged += (s, e) =>
+            {
+                var layer = e.Item as ILayer;
+                if (e.Action == NotifyCollectionChangeAction.Add && layer != null)
+                {
+                    layer.Map = this;
+                }
+            };
         }
 
         /// <summary>Makes the coordinate systems and transformations between them.</summary>
@@ -62,6 +73,55 @@ namespace SharpMap
         public Envelope Envelope
         {
             get { return new Envelope(WorldLeft, WorldLeft + Zoom, WorldTop - WorldHeight, WorldTop); }
+        }
+
+        /// <summary>Renders the visible layers, first to last, into Image.</summary>
+        public Image Render()
+        {
+            var image = new Bitmap(Size.Width, Size.Height);
+            using (var graphics = Graphics.FromImage(image))
+            {
+                foreach (var layer in Layers.Where(l => l.Visible))
+                {
+                    layer.Map = this;
+                    layer.Render();
+                    graphics.DrawImage(layer.Image, 0, 0);
+                }
+            }
+            Image = image;
+            return image;
+        }
+
+        /// <summary>Shows the extent of all layers.</summary>
+        public void ZoomToExtents()
+        {
+            var envelope = new Envelope();
+            foreach (var layer in Layers)
+            {
+                envelope.ExpandToInclude(layer.Envelope);
+            }
+            if (envelope.IsNull)
+            {
+                return;
+            }
+            Center = envelope.Centre;
+            Zoom = System.Math.Max(envelope.Width, envelope.Height * Size.Width / Size.Height);
+        }
+
+        /// <summary>The range of the data of the layers (also inside group layers) of the theme group; false when none has data.</summary>
+        public bool GetDataMinMaxForThemeGroup(string themeGroup, string attributeName, out double min, out double max)
+        {
+            var layers = AllLayers(Layers).OfType<Layers.Layer>().Where(l => l.ThemeGroup == themeGroup).ToList();
+            var mins = layers.Select(l => l.MinDataValue).Where(v => !double.IsNaN(v)).ToList();
+            var maxs = layers.Select(l => l.MaxDataValue).Where(v => !double.IsNaN(v)).ToList();
+            min = mins.Count > 0 ? mins.Min() : double.NaN;
+            max = maxs.Count > 0 ? maxs.Max() : double.NaN;
+            return mins.Count > 0 && maxs.Count > 0;
+        }
+
+        private static IEnumerable<ILayer> AllLayers(IEnumerable<ILayer> layers)
+        {
+            return layers.SelectMany(l => new[] { l }.Concat(l is Layers.GroupLayer ? ((Layers.GroupLayer)l).GetAllLayers(true) : Enumerable.Empty<ILayer>()));
         }
 
         public Coordinate ImageToWorld(PointF point)

@@ -24,9 +24,9 @@ namespace DelftTools.Functions
 
         IFunction Parent { get; set; }
 
-        event EventHandler ValuesChanged;
+        event EventHandler<FunctionValuesChangingEventArgs> ValuesChanged;
 
-        IList GetValues(params IVariableFilter[] filters);
+        IMultiDimensionalArray GetValues(params IVariableFilter[] filters);
 
         IMultiDimensionalArray<T> GetValues<T>(params IVariableFilter[] filters);
 
@@ -54,6 +54,10 @@ namespace DelftTools.Functions
         int FixedSize { get; set; }
     }
 
+    public class FunctionValuesChangingEventArgs : EventArgs
+    {
+    }
+
     public class Function : IFunction
     {
         public Function()
@@ -75,12 +79,12 @@ namespace DelftTools.Functions
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public event EventHandler ValuesChanged;
+        public event EventHandler<FunctionValuesChangingEventArgs> ValuesChanged;
 
         /// <summary>The values of the first component that every filter (on an argument) lets through.</summary>
-        public virtual IList GetValues(params IVariableFilter[] filters)
+        public virtual IMultiDimensionalArray GetValues(params IVariableFilter[] filters)
         {
-            return GetValues<object>(filters).Cast<object>().ToList();
+            return GetValues<object>(filters);
         }
 
         public virtual IMultiDimensionalArray<T> GetValues<T>(params IVariableFilter[] filters)
@@ -107,7 +111,7 @@ namespace DelftTools.Functions
 
         protected void OnValuesChanged()
         {
-            ValuesChanged?.Invoke(this, EventArgs.Empty);
+            ValuesChanged?.Invoke(this, new FunctionValuesChangingEventArgs());
         }
 
         protected void OnPropertyChanged(string propertyName)

@@ -120,8 +120,8 @@ namespace DelftTools.Utils.Aop
     {
     }
 
-    /// <summary>Marks a method that is one edit action (for undo).</summary>
-    [AttributeUsage(AttributeTargets.Method)]
+    /// <summary>Marks a method or property setter that is one edit action (for undo).</summary>
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Property)]
     public class EditActionAttribute : Attribute
     {
     }

@@ -18,6 +18,31 @@ namespace DelftTools.Utils
         }
     }
 
+    public class ResourcesDescriptionAttribute : DescriptionAttribute
+    {
+        public ResourcesDescriptionAttribute(Type resourceType, string resourceName)
+            : base(ResourceText.Get(resourceType, resourceName))
+        {
+        }
+    }
+
+    /// <summary>How a time is selected: a point on a continuous axis, by default.</summary>
+    public enum TimeSelectionMode
+    {
+        Continuous
+    }
+
+    /// <summary>What a selected time snaps to.</summary>
+    public enum SnappingMode
+    {
+        SnapToCurrentData
+    }
+
+    /// <summary>Formats the times of a time navigator; null gives the default format.</summary>
+    public class TimeNavigatableLabelFormatProvider
+    {
+    }
+
     public class ResourcesCategoryAttribute : CategoryAttribute
     {
         public ResourcesCategoryAttribute(Type resourceType, string resourceName)
@@ -34,6 +59,15 @@ namespace DelftTools.Utils
             var property = resourceType.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             return ((ResourceManager)property.GetValue(null)).GetString(resourceName);
         }
+    }
+}
+
+namespace DelftTools.Utils.ComponentModel
+{
+    /// <summary>Marks a property the property grid shows.</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class PropertyGridAttribute : Attribute
+    {
     }
 }
 

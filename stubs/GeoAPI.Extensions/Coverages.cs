@@ -32,6 +32,8 @@ namespace GeoAPI.Extensions.Coverages
 
         double DeltaY { get; }
 
+        RegularGridPointPosition PointPosition { get; }
+
         IVariable<double> X { get; }
 
         IVariable<double> Y { get; }
@@ -50,6 +52,18 @@ namespace GeoAPI.Extensions.Coverages
 
         /// <summary>Gives the grid new points; the values stay when the size does.</summary>
         void Resize(int size1, int size2, double[] x, double[] y);
+    }
+
+    /// <summary>Whether the X and Y of a regular grid hold the cells' centres or their lower left corners.</summary>
+    public enum RegularGridPointPosition
+    {
+        Cell,
+        LowerLeftCornerPoint
+    }
+
+    /// <summary>Values on features.</summary>
+    public interface IFeatureCoverage : ICoverage
+    {
     }
 
     public interface INetworkLocation : IFeature

@@ -1,6 +1,7 @@
 using System;
 using DelftTools.Functions;
 using DelftTools.Functions.Generic;
+using DelftTools.Utils.Editing;
 using GeoAPI.Extensions.CoordinateSystems;
 using GeoAPI.Extensions.Coverages;
 using GeoAPI.Extensions.Feature;
@@ -12,8 +13,14 @@ namespace NetTopologySuite.Extensions.Coverages
     /// Base of the coverages: a function of space whose values are those of its first component
     /// (NaN where not set; -999 is its no-data value); a coverage here does not depend on time.
     /// </summary>
-    public abstract class Coverage : Function, ICoverage, IComplexFeature
+    public abstract class Coverage : Function, ICoverage, IComplexFeature, IEditableObject
     {
+        /// <summary>A coverage here is changed at once, never in an edit of several steps.</summary>
+        public bool IsEditing
+        {
+            get { return false; }
+        }
+
         protected Coverage()
         {
             Components.Add(new Variable<double>("value") { NoDataValue = -999.0 });

@@ -35,6 +35,11 @@ namespace NetTopologySuite.Extensions.Coverages
 
         public double DeltaY { get; private set; }
 
+        public RegularGridPointPosition PointPosition
+        {
+            get { return RegularGridPointPosition.Cell; }
+        }
+
         public IVariable<double> X
         {
             get { return (IVariable<double>)Arguments[1]; }

@@ -10,6 +10,8 @@ namespace SharpMap.Api
     {
         IList Features { get; }
 
+        event EventHandler FeaturesChanged;
+
         /// <summary>The type of the features.</summary>
         Type FeatureType { get; }
 

@@ -64,9 +64,10 @@ namespace SharpMap.Layers
                     coverage.ValuesChanged -= CoverageOnValuesChanged;
                 }
                 coverage = value;
-                // The cached renderable grid belongs to the old coverage; clearing it forces
-                // GetRenderableGrid to rebuild it for the new one.
+                // The cached renderable grid and its quad tree belong to the old coverage;
+                // clearing them forces GetRenderableGrid to rebuild them for the new one.
                 curvilinearRenderableGrid = null;
+                GridSimplifier = null;
 
                 if (coverage != null) 
                 {
@@ -118,6 +119,7 @@ namespace SharpMap.Layers
             if (e.PropertyName == "IsEditing" || e.PropertyName == CoordinateSystemPropertyName)
             {
                 curvilinearRenderableGrid = null;
+                GridSimplifier = null;
                 envelope = null;
             }
         }
@@ -142,21 +144,22 @@ namespace SharpMap.Layers
         {
             // Built lazily and cached until the coverage, its editing state or its coordinate
             // system changes.
-            return curvilinearRenderableGrid ?? (curvilinearRenderableGrid = CreateRenderableGrid(coverage));
+            return curvilinearRenderableGrid ?? (curvilinearRenderableGrid = CreateRenderableGrid(coverage, this is CurvilinearVertexCoverageLayer));
         }
 
         /// <summary>
-        /// Create a RenderableGrid for a regular/curvilinear grid
+        /// Create a RenderableGrid for a regular/curvilinear grid; with valuesAtVertices a regular
+        /// grid's points are its X and Y, else the corners of its cells.
         /// </summary>
         /// <param name="coverage"></param>
         /// <returns></returns>
-        private static IRenderableGrid CreateRenderableGrid(ICoverage coverage)
+        private static IRenderableGrid CreateRenderableGrid(ICoverage coverage, bool valuesAtVertices)
         {
             // No coverage means no grid; any coverage other than a point or regular grid coverage
             // throws instead of rendering wrongly.
             if (coverage == null) return null;
             if (coverage is IDiscreteGridPointCoverage || coverage is IRegularGridCoverage)
-                return CurvilinearRenderableGrid.Create(coverage);
+                return CurvilinearRenderableGrid.Create(coverage, valuesAtVertices);
             throw new System.ArgumentException("Curvilinear grid coverage of type " + coverage.GetType() + " is not supported");
         }
 

@@ -16,8 +16,8 @@ namespace SharpMap.Layers
         private IRenderableGrid renderableGrid;
 
         /// <summary>
-        /// Changing this property does not clear renderableGrid; only a CoordinateSystem or
-        /// IsEditing change on the grid does.
+        /// Changing this property, or a CoordinateSystem or IsEditing change on the grid, clears
+        /// the cached renderableGrid, extent and quad tree.
         /// </summary>
         private ICoverage curviLinearGrid;
 
@@ -38,6 +38,9 @@ namespace SharpMap.Layers
                 }
 
                 curviLinearGrid = value;
+                renderableGrid = null;
+                envelope = null;
+                GridSimplifier = null;
 
                 if (curviLinearGrid != null)
                 {
@@ -92,6 +95,7 @@ namespace SharpMap.Layers
             {
                 renderableGrid = null;
                 envelope = null;
+                GridSimplifier = null;
             }
         }
     }

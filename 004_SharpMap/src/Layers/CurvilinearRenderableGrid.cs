@@ -20,7 +20,7 @@ namespace SharpMap.Layers
         /// <returns></returns>
         /// <exception cref="ArgumentException"><paramref name="coverage"/> type
         /// is not supported for rendering.</exception>
-        public static CurvilinearRenderableGrid Create(ICoverage coverage)
+        public static CurvilinearRenderableGrid Create(ICoverage coverage, bool valuesAtVertices = false)
         {
             // A null coverage gives null rather than an exception.
             if (coverage == null)
@@ -38,7 +38,7 @@ namespace SharpMap.Layers
             var rgc = coverage as IRegularGridCoverage;
             if (rgc != null)
             {
-                return new CurvilinearRenderableGrid(new RegularRenderableGridAdaptor(rgc));
+                return new CurvilinearRenderableGrid(new RegularRenderableGridAdaptor(rgc, valuesAtVertices));
             }
             throw new ArgumentException(string.Format(
                 "Coverage type {0} cannot be converted to renderable grid", coverage.GetType()));

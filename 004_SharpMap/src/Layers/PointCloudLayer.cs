@@ -147,8 +147,15 @@ namespace SharpMap.Layers
                     return;
                 }
 
-                // change datasource
+                // change datasource: the old one's changes no longer reach this layer, and the
+                // extent and value range are those of the new one
+                if (base.DataSource != null)
+                {
+                    base.DataSource.FeaturesChanged -= DataSourceOnFeaturesChanged;
+                }
                 base.DataSource = value;
+                envelope = null;
+                minValue = maxValue = null;
 
                 // initialize from datasource
                 if (base.DataSource != null)
@@ -185,7 +192,7 @@ namespace SharpMap.Layers
             get
             {
                 // Min and max are computed together on first access. They are refreshed on feature
-                // changes, but not when a new data source is assigned.
+                // changes and when a new data source is assigned.
                 if (!minValue.HasValue)
                 {
                     UpdateMinMaxValues();
@@ -343,7 +350,7 @@ namespace SharpMap.Layers
             // Thinning can replace sampleValues (passed by ref) with values that match the reduced
             // vertex set; the unthinned grid keeps the full value list.
             IRenderableGrid gridToRender = OptimizeRendering ? gridSimplifier.GetQuadTreeOptimizedGrid(this, grid, GridElementType.Vertices, 6,
-                                                                          useMinimumDataValues: true,
+                                                                          reduceValues: true,
                                                                           values: ref sampleValues) : grid;
 
             samplesRenderer.Render(renderer, gridToRender, transformationCache.PerformProjection, localTheme,

@@ -13,9 +13,13 @@ namespace SharpMap.Layers
         private readonly double[] xvalues;
         private readonly double[] yvalues;
 
-        public RegularRenderableGridAdaptor(IRegularGridCoverage regularGridCoverage)
+        private readonly bool valuesAtVertices;
+
+        /// <summary>With valuesAtVertices the grid's points are the coverage's X and Y, else the corners around them.</summary>
+        public RegularRenderableGridAdaptor(IRegularGridCoverage regularGridCoverage, bool valuesAtVertices = false)
         {
             this.regularGridCoverage = regularGridCoverage;
+            this.valuesAtVertices = valuesAtVertices;
             xvalues = regularGridCoverage.X.Values.ToArray();
             yvalues = regularGridCoverage.Y.Values.ToArray();
         }
@@ -24,12 +28,12 @@ namespace SharpMap.Layers
         /// <summary>
         /// <see cref="ICurvilinearRenderableGridAdaptor.NumberOfCellsX"/>
         /// </summary>
-        public int NumberOfCellsX { get { return regularGridCoverage.SizeY + 1; } }
+        public int NumberOfCellsX { get { return regularGridCoverage.SizeY + (valuesAtVertices ? 0 : 1); } }
 
         /// <summary>
         /// <see cref="ICurvilinearRenderableGridAdaptor.NumberOfCellsY"/>
         /// </summary>
-        public int NumberOfCellsY { get { return regularGridCoverage.SizeX + 1; } }
+        public int NumberOfCellsY { get { return regularGridCoverage.SizeX + (valuesAtVertices ? 0 : 1); } }
 
         /// <summary>
         /// <see cref="ICurvilinearRenderableGridAdaptor.GetVertexX"/>
@@ -54,6 +58,11 @@ namespace SharpMap.Layers
             if(values.Length == 0)
             {
                 return 0;
+            }
+
+            if (valuesAtVertices)
+            {
+                return values[index];
             }
 
             if (regularGridCoverage.PointPosition == RegularGridPointPosition.LowerLeftCornerPoint)

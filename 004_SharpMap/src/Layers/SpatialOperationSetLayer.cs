@@ -240,7 +240,9 @@ namespace SharpMap.Layers
             var layerWithOperationSet = layer as SpatialOperationSetLayer;
             if (layerWithOperationSet != null)
             {
-                return Equals(layerWithOperationSet.SpatialOperationSet, spatialOperationSet);
+                // A nested set layer holds a proxy of the set.
+                var proxy = layerWithOperationSet.SpatialOperationSet as SpatialOperationSetProxy;
+                return Equals(proxy != null ? proxy.Source : layerWithOperationSet.SpatialOperationSet, spatialOperation);
             }
 
             return false;
@@ -309,7 +311,7 @@ namespace SharpMap.Layers
         {
             var operation = e.Item as ISpatialOperation;
             // operations are not belonging to this set - recursive bind not working for sets as nested layers are not sets, but planes
-            if (operation != null && Equals(SpatialOperationSet.Operations, sender))
+            if ((operation != null || e.Action == NotifyCollectionChangeAction.Reset) && Equals(SpatialOperationSet.Operations, sender))
             {
                 switch (e.Action)
                 {
@@ -324,7 +326,7 @@ namespace SharpMap.Layers
                     case NotifyCollectionChangeAction.Reset:
                         // On Reset the child layers are removed from the highest index down, so
                         // every removal still sees valid lower indices in operationLayers.
-                        var operationCount = spatialOperationSet.Operations.Count;
+                        var operationCount = operationLayers.Count;
                         Enumerable.Range(0, operationCount).Reverse().ForEach(RemoveSpatialOperationLayer);
                         break;
                 }

@@ -12,6 +12,8 @@ namespace SharpMap.Data.Providers
     {
         public ICoverage Coverage { get; set; }
 
+        public event EventHandler FeaturesChanged;
+
         public IList Features
         {
             get { return Coverage == null ? new ICoverage[0] : new[] { Coverage }; }

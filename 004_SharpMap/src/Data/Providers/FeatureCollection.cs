@@ -22,6 +22,8 @@ namespace SharpMap.Data.Providers
 
         public virtual IList Features { get; set; }
 
+        public event EventHandler FeaturesChanged;
+
         public virtual Type FeatureType { get; set; }
 
         public virtual ICoordinateSystem CoordinateSystem { get; set; }

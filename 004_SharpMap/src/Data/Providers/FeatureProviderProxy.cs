@@ -11,6 +11,12 @@ namespace SharpMap.Data.Providers
     {
         public IFeatureProvider Source { get; set; }
 
+        public event EventHandler FeaturesChanged
+        {
+            add { Source.FeaturesChanged += value; }
+            remove { Source.FeaturesChanged -= value; }
+        }
+
         public IList Features
         {
             get { return Source.Features; }

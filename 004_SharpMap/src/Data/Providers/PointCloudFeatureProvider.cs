@@ -16,7 +16,20 @@ namespace SharpMap.Data.Providers
             PointCloud = new PointCloud();
         }
 
-        public PointCloud PointCloud { get; set; }
+        private PointCloud pointCloud;
+
+        /// <summary>A new point cloud is a change of the features.</summary>
+        public PointCloud PointCloud
+        {
+            get { return pointCloud; }
+            set
+            {
+                pointCloud = value;
+                FeaturesChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler FeaturesChanged;
 
         public IList Features
         {

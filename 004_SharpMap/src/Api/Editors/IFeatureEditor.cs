@@ -1,0 +1,7 @@
+namespace SharpMap.Api.Editors
+{
+    /// <summary>Edits the features of a layer.</summary>
+    public interface IFeatureEditor
+    {
+    }
+}
