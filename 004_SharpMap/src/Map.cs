@@ -79,6 +79,7 @@ namespace SharpMap
         public Image Render()
         {
             var image = new Bitmap(Size.Width, Size.Height);
+            Image = image;
             using (var graphics = Graphics.FromImage(image))
             {
                 foreach (var layer in Layers.Where(l => l.Visible))
@@ -88,7 +89,6 @@ namespace SharpMap
                     graphics.DrawImage(layer.Image, 0, 0);
                 }
             }
-            Image = image;
             return image;
         }
 
