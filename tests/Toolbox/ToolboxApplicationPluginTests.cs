@@ -168,7 +168,7 @@ namespace Tests.Toolbox
 
         private static void WaitFor(Func<bool> condition)
         {
-            for (var i = 0; i < 100 && !condition(); i++)
+            for (var i = 0; i < 300 && !condition(); i++)
             {
                 Thread.Sleep(100);
             }

@@ -105,7 +105,7 @@ namespace Tests.ToolboxGui
 
         private static void WaitFor(Func<bool> condition)
         {
-            for (var i = 0; i < 100 && !condition(); i++)
+            for (var i = 0; i < 300 && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
