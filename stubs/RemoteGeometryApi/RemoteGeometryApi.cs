@@ -1,7 +1,8 @@
 // Stand-in for the remote geometry engine that the interpolation opens, which can't be had here; it is
 // compiled into SharpMap (it implements SharpMap.Api.IGeometryApi) and computes with NetTopologySuite:
 // Triangulate interpolates linearly inside the Delaunay triangles of the samples (-999 outside them);
-// Averaging combines the samples inside each target cell, grown by the relative search cell size.
+// Averaging combines the samples inside each target cell (the convex hull of its corners), grown by the
+// relative search cell size.
 // FindCells reads a net file, which no job here gives.
 using System;
 using System.Collections.Generic;
@@ -55,12 +56,14 @@ namespace SharpMap.Api
             var result = new double[targetX.Length];
             for (var i = 0; i < targetX.Length; i++)
             {
-                var ring = Enumerable.Range(0, numCellCorners[i] + 1).Select(c => c % numCellCorners[i])
+                // The corners come in any order: the cell is the polygon around them, and one that
+                // encloses no area (fewer than three corners) holds no samples.
+                var corners = Enumerable.Range(0, numCellCorners[i])
                     .Select(c => new Coordinate(targetX[i] + rcel * (cellcornersX[i, c] - targetX[i]), targetY[i] + rcel * (cellcornersY[i, c] - targetY[i])))
                     .ToArray();
-                var cell = GeometryFactory.Default.CreatePolygon(ring);
+                var cell = GeometryFactory.Default.CreateMultiPointFromCoords(corners).ConvexHull();
                 var inside = Enumerable.Range(0, sourceX.Length)
-                    .Where(s => cell.Covers(GeometryFactory.Default.CreatePoint(new Coordinate(sourceX[s], sourceY[s])))).ToList();
+                    .Where(s => cell.Area > 0 && cell.Covers(GeometryFactory.Default.CreatePoint(new Coordinate(sourceX[s], sourceY[s])))).ToList();
                 if (inside.Count < Math.Max(1, nsmin))
                 {
                     result[i] = double.NaN;

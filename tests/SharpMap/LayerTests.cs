@@ -188,6 +188,10 @@ namespace Tests.SharpMap
             Assert.True(operationLayer.Layers.Last().Visible);
             Assert.False(pointsLayer.Visible);
             Assert.Equal(new[] { 11, 12, 13, 14.0 }, ((CurvilinearVertexCoverageLayer)operationLayer.Layers.Last()).Coverage.GetValues<double>());
+
+            add.Value = 20;
+            setLayer.SpatialOperationSet.Execute();
+            Assert.Equal(new[] { 21, 22, 23, 24.0 }, ((CurvilinearVertexCoverageLayer)operationLayer.Layers.Last()).Coverage.GetValues<double>());
         }
     }
 }

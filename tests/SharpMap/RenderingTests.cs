@@ -110,6 +110,16 @@ namespace Tests.SharpMap
         }
 
         [Fact]
+        public void SmoothFillPaintsOnlyInsideThePolygon()
+        {
+            var triangle = new[] { new PointF(0, 0), new PointF(2, 0), new PointF(0, 2) };
+            var bitmap = Draw(r => r.FillPolygon(triangle, new[] { Color.Red, Color.Red, Color.Red }));
+
+            Assert.Equal(255, bitmap.GetPixel(6, 34).A);
+            Assert.Equal(0, bitmap.GetPixel(34, 6).A);
+        }
+
+        [Fact]
         public void EdgesAndLabelsAreDrawn()
         {
             var edges = Draw(r => new GridEdgeRenderer(Color.Black).Render(r, new RegularRenderableGrid(Coverage()), c => c));

@@ -168,6 +168,29 @@ namespace Tests.SharpMap
         }
 
         [Fact]
+        public void AveragingOntoVerticesUsesTheCellsAroundEachVertex()
+        {
+            // 2 by 2 unit cells; the inner vertex (1, 1) gathers the four samples, a boundary vertex none.
+            var grid = new UnstructuredGrid();
+            for (var k = 0; k < 9; k++)
+            {
+                grid.Vertices.Add(new Coordinate(k % 3, k / 3));
+            }
+            foreach (var corner in new[] { 0, 1, 3, 4 })
+            {
+                grid.Cells.Add(new Cell(new[] { corner, corner + 1, corner + 4, corner + 3 }, grid.Vertices));
+            }
+            var averaging = new InterpolateOperation { InterpolationMethod = SpatialInterpolationMethod.Averaging, GridCellAveragingMethod = GridCellAveragingMethod.SimpleAveraging, MinNumSamples = 1, RelativeSearchCellSize = 1 };
+            averaging.SetInputData(InterpolateOperation.InputSamplesName, Samples(0.7, 0.7, 1, 1.3, 0.7, 2, 0.7, 1.3, 3, 1.3, 1.3, 6));
+            Run(averaging, Coverage(new UnstructuredGridVertexCoverage(grid)));
+
+            var values = Values(averaging.Output.Provider);
+            Assert.Equal(3.0, values[4]);
+            Assert.Equal(double.NaN, values[0]);
+            Assert.Equal(double.NaN, values[1]);
+        }
+
+        [Fact]
         public void ImportedSamplesAreTransformedAndReadOnce()
         {
             var path = Path.GetTempFileName() + ".xyz";

@@ -128,6 +128,8 @@ namespace SharpMap.Layers
         {
             UpdateCurrentTheme();
             var image = new Bitmap(Map.Size.Width, Map.Size.Height);
+            // The image exists while the layer renders: the background renderer reads its size.
+            Image = image;
             using (var graphics = Graphics.FromImage(image))
             {
                 OnRender(graphics, Map);

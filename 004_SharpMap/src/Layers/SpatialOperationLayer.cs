@@ -74,8 +74,7 @@ namespace SharpMap.Layers
                 SetAllInputsVisible(false);
                 SetOutputVisible(false);
             }
-            // The operation is the only source hooked up in the constructor, so this branch runs
-            // only when the operation itself implements ISpatialOperationData.
+            // The operation passes on the changes of its inputs and output with the data as sender.
             if (sender is ISpatialOperationData)
             {
                 var spatialOperationData = sender as ISpatialOperationData;

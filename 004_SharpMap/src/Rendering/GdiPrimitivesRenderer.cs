@@ -135,9 +135,9 @@ namespace SharpMap.Rendering
                     SurroundColors = colors
                 })
             {
-                // The whole box is filled; a PathGradientBrush paints only inside its path, so the
-                // result has the polygon's shape.
-                graphics.FillRectangle(brush, boundingBox);
+                // The polygon itself is filled, so the result has its shape wherever the brush
+                // paints beyond its path.
+                graphics.FillPolygon(brush, points);
             }
 
             graphics.SmoothingMode = oldSmoothingMode;

@@ -112,6 +112,7 @@ namespace SharpMap.SpatialOperations
                 if (incc != null)
                     incc.PropertyChanged += ProviderOnFeaturesChanged;
             }
+            PropertyChanged?.Invoke(sender, e);
         }
 
         private void OutputPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -119,10 +120,11 @@ namespace SharpMap.SpatialOperations
             var data = (ISpatialOperationData)sender;
             if (e.PropertyName == TypeUtils.GetMemberName(() => data.Dirty) && data.Dirty)
                 SetDirty();
+            PropertyChanged?.Invoke(sender, e);
         }
 
         /// <summary>
-        /// Operation name
+        /// Changes of the operation, and those of its inputs and output with the data as sender
         /// </summary>
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
@@ -131,6 +133,9 @@ namespace SharpMap.SpatialOperations
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
 
+        /// <summary>
+        /// Operation name
+        /// </summary>
         public virtual string Name { get { return name; } set { name = value; OnPropertyChanged(nameof(Name)); } }
 
         /// <summary>
