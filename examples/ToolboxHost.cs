@@ -9,13 +9,15 @@ using DeltaShell.Plugins.Toolbox.Gui.Commands;
 namespace Examples
 {
     /// <summary>
-    /// The program's start: does the host's part only. It registers the toolbox plug-ins and one
-    /// plug-in of its own, activates them in that order and shows the main window.
+    /// The program's start: does the host's part only. It sends the log to the console, registers
+    /// the toolbox plug-ins and one plug-in of its own, activates them in that order and shows the
+    /// main window.
     /// </summary>
     public static class ToolboxHost
     {
         public static void Run()
         {
+            log4net.Config.BasicConfigurator.Configure();
             System.Windows.Forms.Application.EnableVisualStyles();
             var application = new HostApplication();
             application.AddPlugin(new ExamplePlugin());

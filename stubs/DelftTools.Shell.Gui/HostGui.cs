@@ -1,6 +1,7 @@
 // Stand-in for the GUI of the maker's host application (DelftTools.Shell.Gui): a WinForms main window
 // with the tool windows on the left, the document views in the middle, and on the right the items of
-// the project's root folder above a property grid for the selection.
+// the project's root folder above a property grid for the selection. A failed user action is reported
+// in the log, and the program goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,16 +11,24 @@ using DelftTools.Controls;
 using DelftTools.Shell.Core;
 using DeltaShell.Plugins.Scripting;
 using DeltaShell.Plugins.Scripting.Gui.Forms;
+using log4net;
 
 namespace DelftTools.Shell.Gui
 {
     public class HostGui : IGui
     {
+        private static readonly ILog Log = LogManager.GetLogger(typeof(HostGui));
+
         private readonly List<GuiPlugin> plugins = new List<GuiPlugin>();
         private readonly PropertyGrid propertyGrid = new PropertyGrid { Dock = DockStyle.Fill };
         private readonly ListBox projectItems = new ListBox { Dock = DockStyle.Fill };
         private readonly MenuStrip menu = new MenuStrip();
         private object selection;
+
+        static HostGui()
+        {
+            System.Windows.Forms.Application.ThreadException += (s, e) => Log.Error(e.Exception.Message, e.Exception);
+        }
 
         public HostGui(HostApplication application)
         {
@@ -98,12 +107,26 @@ namespace DelftTools.Shell.Gui
             plugins.Add(plugin);
         }
 
-        /// <summary>Activates the plug-ins in the order they were added.</summary>
+        /// <summary>
+        /// Activates the plug-ins in the order they were added. Where WPF runs (not under Mono), it
+        /// reads each plug-in's ribbon once and hands itself to the ribbon's GUI commands.
+        /// </summary>
         public void Run()
         {
             foreach (var plugin in plugins)
             {
                 plugin.Activate();
+            }
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return;
+            }
+            foreach (var ribbon in plugins.Select(p => p.RibbonCommandHandler).Where(r => r != null))
+            {
+                foreach (var command in ribbon.Commands.OfType<IGuiCommand>())
+                {
+                    command.Gui = this;
+                }
             }
         }
 
