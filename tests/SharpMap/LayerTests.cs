@@ -193,5 +193,34 @@ namespace Tests.SharpMap
             setLayer.SpatialOperationSet.Execute();
             Assert.Equal(new[] { 21, 22, 23, 24.0 }, ((CurvilinearVertexCoverageLayer)operationLayer.Layers.Last()).Coverage.GetValues<double>());
         }
+
+        [Fact]
+        public void StepInsertedIntoASetShownOnTheMapGetsItsLayersAndValues()
+        {
+            var points = new DiscreteGridPointCoverage(2, 2, new[] { 10, 10, 20, 20.0 }, new[] { 5, 15, 5, 15.0 });
+            points.SetValues(new[] { 1, 2, 3, 4.0 });
+            var setLayer = new SpatialOperationSetLayer("set", new CurvilinearVertexCoverageLayer { Coverage = points, DataSource = new CoverageFeatureProvider { Coverage = points } });
+            Func<string, PointwiseOperationType, double, SetValueOperation> step = (name, type, value) =>
+            {
+                var operation = new SetValueOperation { Name = name, OperationType = type, Value = value };
+                operation.SetInputData(SpatialOperation.MaskInputName, new FeatureCollection(new List<IFeature>
+                {
+                    new Feature { Geometry = GeometryFactory.Default.ToGeometry(new Envelope(0, 40, 0, 30)) }
+                }, typeof(Feature)));
+                return operation;
+            };
+            var add = step("add", PointwiseOperationType.Add, 10);
+            setLayer.SpatialOperationSet.AddOperation(add);
+            setLayer.SpatialOperationSet.AddOperation(step("mul", PointwiseOperationType.Multiply, 2));
+            setLayer.SpatialOperationSet.Execute();
+
+            var sub = step("sub", PointwiseOperationType.Subtract, 1);
+            Assert.Same(sub, setLayer.SpatialOperationSet.AddOperation(sub, add));
+
+            Assert.Equal(new[] { "add", "sub", "mul" }, setLayer.SpatialOperationSet.Operations.Select(o => o.Name));
+            Assert.Equal(new[] { "add", "sub", "mul" }, setLayer.Layers.Skip(1).Select(l => l.Name));
+            var subLayer = setLayer.Layers.OfType<SpatialOperationLayer>().Single(l => l.Operation == sub);
+            Assert.Equal(new[] { 10, 11, 12, 13.0 }, ((CurvilinearVertexCoverageLayer)subLayer.Layers.Last()).Coverage.GetValues<double>());
+        }
     }
 }

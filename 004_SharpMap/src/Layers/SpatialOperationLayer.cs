@@ -137,7 +137,7 @@ namespace SharpMap.Layers
 
             // The name is read after DataSource has been set but before the coverage is assigned,
             // so only a rename caused by assigning the coverage is undone.
-            if(layer is ICoverageLayer && typeof(GeoAPI.Extensions.Coverages.ICoverage).IsAssignableFrom(featureProvider.FeatureType))
+            if(layer is ICoverageLayer && featureProvider != null && typeof(GeoAPI.Extensions.Coverages.ICoverage).IsAssignableFrom(featureProvider.FeatureType))
             {
                 ((ICoverageLayer) layer).Coverage = featureProvider.GetFeature(0) as GeoAPI.Extensions.Coverages.ICoverage;
             }
