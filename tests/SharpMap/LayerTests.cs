@@ -40,6 +40,17 @@ namespace Tests.SharpMap
             return coverage;
         }
 
+        /// <summary>A step of a set whose mask covers the map's world, from (0, 0) to (40, 30).</summary>
+        private static SetValueOperation Step(string name, PointwiseOperationType type, double value)
+        {
+            var operation = new SetValueOperation { Name = name, OperationType = type, Value = value };
+            operation.SetInputData(SpatialOperation.MaskInputName, new FeatureCollection(new List<IFeature>
+            {
+                new Feature { Geometry = GeometryFactory.Default.ToGeometry(new Envelope(0, 40, 0, 30)) }
+            }, typeof(Feature)));
+            return operation;
+        }
+
         private static bool Near(Color color, Color expected)
         {
             return color.A == 255 && Math.Abs(color.R - expected.R) < 10 && Math.Abs(color.G - expected.G) < 10 && Math.Abs(color.B - expected.B) < 10;
@@ -175,11 +186,7 @@ namespace Tests.SharpMap
             points.SetValues(new[] { 1, 2, 3, 4.0 });
             var pointsLayer = new CurvilinearVertexCoverageLayer { Coverage = points, DataSource = new CoverageFeatureProvider { Coverage = points } };
             var setLayer = new SpatialOperationSetLayer("set", pointsLayer);
-            var add = new SetValueOperation { Name = "add", OperationType = PointwiseOperationType.Add, Value = 10 };
-            add.SetInputData(SpatialOperation.MaskInputName, new FeatureCollection(new List<IFeature>
-            {
-                new Feature { Geometry = GeometryFactory.Default.ToGeometry(new Envelope(0, 40, 0, 30)) }
-            }, typeof(Feature)));
+            var add = Step("add", PointwiseOperationType.Add, 10);
 
             setLayer.SpatialOperationSet.AddOperation(add);
 
@@ -200,21 +207,12 @@ namespace Tests.SharpMap
             var points = new DiscreteGridPointCoverage(2, 2, new[] { 10, 10, 20, 20.0 }, new[] { 5, 15, 5, 15.0 });
             points.SetValues(new[] { 1, 2, 3, 4.0 });
             var setLayer = new SpatialOperationSetLayer("set", new CurvilinearVertexCoverageLayer { Coverage = points, DataSource = new CoverageFeatureProvider { Coverage = points } });
-            Func<string, PointwiseOperationType, double, SetValueOperation> step = (name, type, value) =>
-            {
-                var operation = new SetValueOperation { Name = name, OperationType = type, Value = value };
-                operation.SetInputData(SpatialOperation.MaskInputName, new FeatureCollection(new List<IFeature>
-                {
-                    new Feature { Geometry = GeometryFactory.Default.ToGeometry(new Envelope(0, 40, 0, 30)) }
-                }, typeof(Feature)));
-                return operation;
-            };
-            var add = step("add", PointwiseOperationType.Add, 10);
+            var add = Step("add", PointwiseOperationType.Add, 10);
             setLayer.SpatialOperationSet.AddOperation(add);
-            setLayer.SpatialOperationSet.AddOperation(step("mul", PointwiseOperationType.Multiply, 2));
+            setLayer.SpatialOperationSet.AddOperation(Step("mul", PointwiseOperationType.Multiply, 2));
             setLayer.SpatialOperationSet.Execute();
 
-            var sub = step("sub", PointwiseOperationType.Subtract, 1);
+            var sub = Step("sub", PointwiseOperationType.Subtract, 1);
             Assert.Same(sub, setLayer.SpatialOperationSet.AddOperation(sub, add));
 
             Assert.Equal(new[] { "add", "sub", "mul" }, setLayer.SpatialOperationSet.Operations.Select(o => o.Name));
