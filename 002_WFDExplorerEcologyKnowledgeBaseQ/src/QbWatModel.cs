@@ -119,7 +119,7 @@ namespace WFDExplorer.EcologyKnowledgeBase.QBWAT
         /// </summary>
         private static void RunProcess(string exePath, string parameters, int timeOut)
         {
-            var process = new Process
+            using (var process = new Process
                                    {
                                        StartInfo =
                                            {
@@ -129,20 +129,21 @@ namespace WFDExplorer.EcologyKnowledgeBase.QBWAT
                                                WindowStyle = ProcessWindowStyle.Hidden,
                                                UseShellExecute = false,
                                            }
-                                   };
-
-            process.Start();
-            if (timeOut == 0)
+                                   })
             {
-                process.WaitForExit();
-            }
-            else if (!process.WaitForExit(timeOut))
-            {
-                process.Kill();
-                // The short pause gives the killed process time to let go of its files before the
-                // exception reaches the caller.
-                Thread.Sleep(200);
-                throw new TimeoutException(String.Format("The model has run for {0} milliseconds without response", timeOut));
+                process.Start();
+                if (timeOut == 0)
+                {
+                    process.WaitForExit();
+                }
+                else if (!process.WaitForExit(timeOut))
+                {
+                    process.Kill();
+                    // The short pause gives the killed process time to let go of its files before the
+                    // exception reaches the caller.
+                    Thread.Sleep(200);
+                    throw new TimeoutException(String.Format("The model has run for {0} milliseconds without response", timeOut));
+                }
             }
         }
 

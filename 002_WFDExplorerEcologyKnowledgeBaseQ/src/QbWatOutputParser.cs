@@ -110,6 +110,12 @@ namespace WFDExplorer.EcologyKnowledgeBase.QBWAT
                         inputSample.Name = name.Substring(2, name.Length - 2);
                         inputSample.MonsterType = QbWatMonsterType.Macrophytes;
                     }
+                    else if (name == "")
+                    {
+                        // An empty column before the samples, as in the example above, keeps its
+                        // place so that each sample stays in line with its scores.
+                        inputSample.Name = name;
+                    }
                     else
                     {
                         throw new Exception("Unexpected sample name in QBWAT output file");

@@ -93,6 +93,9 @@ namespace Tests.Ecology
             Assert.Equal(new[] { 0.45f, -999.9f }, version4.ScoreValues);
             Assert.Equal(new[] { -999.9f, -999.9f }, version4.Submetrics.Single().ScoreValues);
             Assert.Equal("Aantal", ((QbWatGroupMetricScore)version4.Submetrics.Single()).Submetrics.Single().Name);
+            var padded = (QbWatGroupMetricScore)QbWatOutputParser.Parse("monster,,,w_ws2\r\nVissen eqr:,,,0.45\r\n", QbwatType.Faunal, 4);
+            Assert.Equal(new[] { "", "", "ws2" }, padded.Samples.Select(s => s.Name).ToArray());
+            Assert.Equal(0.45f, padded.ScoreValues[2]);
 
             var version5 = (QbWatGroupMetricScore)QbWatOutputParser.Parse("meetpunt,MP1\r\nmonster,ws2\r\nOverige waterflora eqr:,0.5\r\n", QbwatType.Floral, 5);
             Assert.Equal("MP1", version5.Samples.Single().MeasurePointName);
