@@ -97,8 +97,11 @@ namespace WFDExplorer.EcologyKnowledgeBase.DecisionTrees
             {
                 if (stream != null)
                 {
-                    // The bitmap is created from a stream that is disposed afterwards.
-                    result = new Bitmap(stream);
+                    // A bitmap needs its stream for as long as it lives, so it gets a copy in memory
+                    // rather than the resource stream that is disposed here.
+                    var memoryStream = new MemoryStream();
+                    stream.CopyTo(memoryStream);
+                    result = new Bitmap(memoryStream);
                 }
             }
             return result;
