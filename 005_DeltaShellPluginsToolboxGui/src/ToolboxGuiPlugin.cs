@@ -66,6 +66,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui
         public override void Deactivate()
         {
             base.Deactivate();
+            ToolboxApplicationPlugin.Toolbox.CollectionChanged -= ToolboxCollectionChanged;
             Gui.ToolWindowViews.Remove(ToolboxTreeView);
             ToolboxTreeView = null;
         }

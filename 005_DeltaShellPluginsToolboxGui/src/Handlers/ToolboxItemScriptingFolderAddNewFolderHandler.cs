@@ -18,7 +18,12 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
 
         protected override bool OnActivate(ToolboxItemScriptingFolder toolboxItem)
         {
-            var folderDialog = new InputTextDialog { Text = Resources.ToolboxItem_OnActivate_Enter_new_folder_name };
+            var folderDialog = new InputTextDialog
+            {
+                Text = Resources.ToolboxItem_OnActivate_Enter_new_folder_name,
+                ValidationErrorMsg = string.Format("{0} \r\n{1}", Resources.ToolboxItemScriptingFolderAddNewScriptHandler_OnActivate_The_given_name_is_not_a_valid_filename_, Resources.ToolboxItemScriptingFolderAddNewScriptHandler_OnActivate_Make_sure_that_it_does_not_contain_any_illegal_characters_),
+                ValidationMethod = s => !string.IsNullOrEmpty(s) && s.IndexOfAny(Path.GetInvalidFileNameChars()) == -1
+            };
             var result = folderDialog.ShowDialog();
             if (result == System.Windows.Forms.DialogResult.Cancel)
             {

@@ -66,7 +66,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
             // untouched.
             try
             {
-                File.WriteAllText(newLocation, File.ReadAllText(openFileDialog.FileName));
+                File.Copy(openFileDialog.FileName, newLocation);
             }
             catch (Exception ex)
             {

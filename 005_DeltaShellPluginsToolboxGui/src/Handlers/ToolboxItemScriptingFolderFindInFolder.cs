@@ -36,31 +36,33 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
 
         protected override bool OnActivate(ToolboxItemScriptingFolder toolboxItem)
         {
-            var searchDialog = new SearchToolboxDialog
+            using (var searchDialog = new SearchToolboxDialog
             {
                 ScriptingDirectory = toolboxItem.Path,
                 GetScriptSummary = ToolboxTreeView.GetScriptSummary
-            };
-            // Closing the dialog without a pick counts as handled, so true is returned even though
-            // nothing opens.
-            if (searchDialog.ShowDialog() != DialogResult.OK || searchDialog.SelectedResult==null)
-                return true;
-            // The result has to match a script known to the toolbox; a file only on disk makes the
-            // action fail.
-            var scriptfileitem = Toolbox.FindScriptFileFor(searchDialog.SelectedResult.FilePath);
-            if (scriptfileitem == null) return false;
-
-            if (searchDialog.NavigateToNode)
+            })
             {
-                var node = ToolboxTreeView.TreeView.GetNodeByTag(scriptfileitem,false);
-                // If the node can't be found nothing is opened, not even the view.
-                if (node == null) return false;
-                node.EnsureVisible();
-                ToolboxTreeView.TreeView.SelectedNode = node;
+                // Closing the dialog without a pick counts as handled, so true is returned even though
+                // nothing opens.
+                if (searchDialog.ShowDialog() != DialogResult.OK || searchDialog.SelectedResult==null)
+                    return true;
+                // The result has to match a script known to the toolbox; a file only on disk makes the
+                // action fail.
+                var scriptfileitem = Toolbox.FindScriptFileFor(searchDialog.SelectedResult.FilePath);
+                if (scriptfileitem == null) return false;
+
+                if (searchDialog.NavigateToNode)
+                {
+                    var node = ToolboxTreeView.TreeView.GetNodeByTag(scriptfileitem,false);
+                    // If the node can't be found nothing is opened, not even the view.
+                    if (node == null) return false;
+                    node.EnsureVisible();
+                    ToolboxTreeView.TreeView.SelectedNode = node;
+                }
+                ToolboxTreeView.OpenViewFor(scriptfileitem, searchDialog.SelectedResult.ScriptMemberInfo);
+
+                return true;
             }
-            ToolboxTreeView.OpenViewFor(scriptfileitem, searchDialog.SelectedResult.ScriptMemberInfo);
-            
-            return true;
         }
 
         protected override bool OnCanActivate(ToolboxItemScriptingFolder toolboxItem)

@@ -40,7 +40,7 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
 
             string path = item is ToolboxItemScriptFile ? Path.GetDirectoryName(((ToolboxItemScriptFile)item).Path) : ((ToolboxItemScriptingFolder)item).Path;
 
-            var process = new Process
+            using (var process = new Process
             {
                 EnableRaisingEvents = false,
                 StartInfo =
@@ -49,9 +49,10 @@ namespace DeltaShell.Plugins.Toolbox.Gui.Handlers
                     Arguments = string.Format("\"{0}\"", path),
                     WindowStyle = ProcessWindowStyle.Normal
                 }
-            };
-
-            process.Start();
+            })
+            {
+                process.Start();
+            }
             return true;
         }
 
