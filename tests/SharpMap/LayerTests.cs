@@ -71,6 +71,12 @@ namespace Tests.SharpMap
             Assert.True(Near(image.GetPixel(35, 5), Color.Blue), image.GetPixel(35, 5).ToString());
             var cell = (RegularGridCoverageCell)layer.GetFeatures(GeometryFactory.Default.CreatePoint(new Coordinate(17, 23))).Single();
             Assert.Equal(new[] { 15, 25.0 }, new[] { cell.X, cell.Y });
+
+            var column = new RegularGridCoverage(1, 3, 10, 10);
+            column.SetValues(new[] { 0, 5, 11.0 });
+            var columnImage = Render(Map(new CurvilinearCellCoverageLayer { Coverage = column, RenderAsynchronous = false }));
+            Assert.True(Near(columnImage.GetPixel(5, 25), Color.Red), columnImage.GetPixel(5, 25).ToString());
+            Assert.Equal(0, columnImage.GetPixel(15, 25).A);
         }
 
         [Fact]
@@ -175,6 +181,11 @@ namespace Tests.SharpMap
             layer.DataSource = other;
             Assert.Equal(new[] { 9, 9.0 }, new[] { layer.MinDataValue, layer.MaxDataValue });
             Assert.Equal(new Envelope(0, 0, 0, 0), layer.Envelope);
+
+            layer.DataSource = new FeatureCollection();
+            other.PointCloud = new PointCloud();
+            layer.DataSource = null;
+            Assert.Equal(0, Render(Map(layer)).GetPixel(0, 29).A);
         }
 
         [Fact]

@@ -125,6 +125,8 @@ namespace Tests.SharpMap
             var edges = Draw(r => new GridEdgeRenderer(Color.Black).Render(r, new RegularRenderableGrid(Coverage()), c => c));
             Assert.Equal(255, edges.GetPixel(20, 5).A);
             Assert.Equal(0, edges.GetPixel(10, 10).A);
+            var column = Draw(r => new GridEdgeRenderer(Color.Black).Render(r, new RegularRenderableGrid(new RegularGridCoverage(1, 2, 1, 1)), c => c));
+            Assert.Equal(255, column.GetPixel(20, 5).A);
 
             var labels = Draw(r => new GridLabelCoverageRenderer(GridElementType.Cells, false)
                 .Render(r, new RegularRenderableGrid(Coverage()), c => c, Theme(), new[] { 0.0, 1, 2, 3 }, null));

@@ -130,46 +130,53 @@ namespace SharpMap.Layers
             get { return base.DataSource; }
             set
             {
-                // cleanup
-                if (value == null)
+                // The samples, the source and the caches change under the lock, so a render running
+                // in the background never sees them half updated.
+                lock (syncRoot)
                 {
-                    // Clearing the source drops the samples but keeps the old cached envelope and
-                    // min/max values, and it does not unhook the earlier FeaturesChanged handler.
-                    samples = null;
-                    return;
-                }
+                    // change datasource: the old one's changes no longer reach this layer, and the
+                    // extent and value range are those of the new one
+                    if (base.DataSource != null)
+                    {
+                        base.DataSource.FeaturesChanged -= DataSourceOnFeaturesChanged;
+                    }
 
-                // A source whose features are not IPointValue clears the base data source but
-                // leaves the previous samples in place.
-                if (!typeof(IPointValue).IsAssignableFrom(value.FeatureType))
-                {
-                    base.DataSource = null;
-                    return;
-                }
+                    // cleanup: without a source the layer has no samples to draw
+                    if (value == null)
+                    {
+                        base.DataSource = null;
+                        samples = new List<IPointValue>();
+                        envelope = null;
+                        minValue = maxValue = null;
+                        return;
+                    }
 
-                // change datasource: the old one's changes no longer reach this layer, and the
-                // extent and value range are those of the new one
-                if (base.DataSource != null)
-                {
-                    base.DataSource.FeaturesChanged -= DataSourceOnFeaturesChanged;
-                }
-                base.DataSource = value;
-                envelope = null;
-                minValue = maxValue = null;
+                    // A source whose features are not IPointValue clears the base data source but
+                    // leaves the previous samples in place.
+                    if (!typeof(IPointValue).IsAssignableFrom(value.FeatureType))
+                    {
+                        base.DataSource = null;
+                        return;
+                    }
 
-                // initialize from datasource
-                if (base.DataSource != null)
-                {
-                    // Removing the handler before adding it keeps one subscription when the same
-                    // source is assigned again; without it each assignment would raise the handler
-                    // once more per change.
-                    base.DataSource.FeaturesChanged -= DataSourceOnFeaturesChanged;
-                    samples = base.DataSource.Features.Cast<IPointValue>().ToList();
-                    base.DataSource.FeaturesChanged += DataSourceOnFeaturesChanged;
-                }
+                    base.DataSource = value;
+                    envelope = null;
+                    minValue = maxValue = null;
 
-                // don't set rendered envelope, use collection of IPointValue
-                renderableGridDirty = true;
+                    // initialize from datasource
+                    if (base.DataSource != null)
+                    {
+                        // Removing the handler before adding it keeps one subscription when the same
+                        // source is assigned again; without it each assignment would raise the handler
+                        // once more per change.
+                        base.DataSource.FeaturesChanged -= DataSourceOnFeaturesChanged;
+                        samples = base.DataSource.Features.Cast<IPointValue>().ToList();
+                        base.DataSource.FeaturesChanged += DataSourceOnFeaturesChanged;
+                    }
+
+                    // don't set rendered envelope, use collection of IPointValue
+                    renderableGridDirty = true;
+                }
             }
         }
 
@@ -421,29 +428,31 @@ namespace SharpMap.Layers
         public PrimitivesRenderer RenderTechnology
         {
             get { return renderTechnology; }
-            // Synchronized locks on the layer instance, not on syncRoot, so this setter can swap
-            // the renderer while a background render holds syncRoot.
-            [MethodImpl(MethodImplOptions.Synchronized)]
+            // The lock is the one a background render holds, so the renderer is never swapped
+            // mid-draw.
             set
             {
-                // The old renderer is disposed before its replacement is created, so each setter
-                // call owns exactly one renderer.
-                if (renderer != null)
-                    renderer.Dispose();
-                renderTechnology = value;
-
-                switch (value)
+                lock (syncRoot)
                 {
-                    case PrimitivesRenderer.Software:
-                        renderer = new WorldToScreenRendererWrapper(new GdiPrimitivesRenderer());
-                        break;
-                    case PrimitivesRenderer.Hardware:
-                        renderer = new OpenGLTaoRenderer();
-                        break;
-                    default:
-                        throw new ArgumentOutOfRangeException("value");
+                    // The old renderer is disposed before its replacement is created, so each setter
+                    // call owns exactly one renderer.
+                    if (renderer != null)
+                        renderer.Dispose();
+                    renderTechnology = value;
+
+                    switch (value)
+                    {
+                        case PrimitivesRenderer.Software:
+                            renderer = new WorldToScreenRendererWrapper(new GdiPrimitivesRenderer());
+                            break;
+                        case PrimitivesRenderer.Hardware:
+                            renderer = new OpenGLTaoRenderer();
+                            break;
+                        default:
+                            throw new ArgumentOutOfRangeException("value");
+                    }
+                    RenderRequired = true;
                 }
-                RenderRequired = true;
             }
         }
 

@@ -43,10 +43,10 @@ namespace SharpMap.Layers
 
                 for (int i = 0; i < sizeY; i++)
                 {
-                    double vy = GetVertex(y, i);
+                    double vy = GetVertex(y, i, coverage.DeltaY);
                     for (int j = 0; j < sizeX; j++)
                     {
-                        Vertices.Add(new Coordinate(GetVertex(x, j), vy));
+                        Vertices.Add(new Coordinate(GetVertex(x, j, coverage.DeltaX), vy));
                     }
                 }
             }
@@ -58,17 +58,17 @@ namespace SharpMap.Layers
 
         /// <summary>
         /// Corner between neighbouring centres: the midpoint inside the axis, half a spacing beyond
-        /// the ends. For z = {0, 10, 20}, i = 0..3 gives -5, 5, 15, 25. Reads z[1] and z[i - 2], so
-        /// the axis needs at least two values.
+        /// the ends. For z = {0, 10, 20}, i = 0..3 gives -5, 5, 15, 25. An axis of one value takes
+        /// its spacing from delta.
         /// </summary>
-        private static double GetVertex(double[] z, int i)
+        private static double GetVertex(double[] z, int i, double delta)
         {
             if (i == 0)
             {
-                return z[0] - 0.5 * (z[1] - z[0]);
+                return z[0] - 0.5 * (z.Length > 1 ? z[1] - z[0] : delta);
             } else if (i == z.Length)
             {
-                return z[i - 1] + 0.5 * (z[i - 1] - z[i - 2]);
+                return z[i - 1] + 0.5 * (z.Length > 1 ? z[i - 1] - z[i - 2] : delta);
             } else
             {
                 return z[i] - 0.5 * (z[i] - z[i - 1]);

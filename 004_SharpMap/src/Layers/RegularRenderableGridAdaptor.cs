@@ -41,7 +41,7 @@ namespace SharpMap.Layers
         public double GetVertexX(int i, int j)
         {
             // The x coordinate depends only on the column index j, so i is not used.
-            return GetVertexByIndex(j, xvalues, regularGridCoverage.SizeX);
+            return GetVertexByIndex(j, xvalues, regularGridCoverage.SizeX, regularGridCoverage.DeltaX);
         }
 
         /// <summary>
@@ -49,10 +49,10 @@ namespace SharpMap.Layers
         /// </summary>
         public double GetVertexY(int i, int j)
         {
-            return GetVertexByIndex(i, yvalues, regularGridCoverage.SizeY);
+            return GetVertexByIndex(i, yvalues, regularGridCoverage.SizeY, regularGridCoverage.DeltaY);
         }
 
-        private double GetVertexByIndex(int index, double[] values, int maxSize)
+        private double GetVertexByIndex(int index, double[] values, int maxSize, double delta)
         {
             // An axis without values puts every corner at 0.
             if(values.Length == 0)
@@ -77,14 +77,15 @@ namespace SharpMap.Layers
             }
 
             // Values are centres here: the same half-spacing rule as RegularRenderableGrid. For
-            // {0, 10, 20} with maxSize 3, corners are -5, 5, 15, 25.
+            // {0, 10, 20} with maxSize 3, corners are -5, 5, 15, 25. A single value takes its
+            // spacing from the coverage's delta.
             if (index == 0)
             {
-                return values[0] - 0.5 * (values[1] - values[0]);
+                return values[0] - 0.5 * (values.Length > 1 ? values[1] - values[0] : delta);
             }
             else if (index == maxSize)
             {
-                return values[index - 1] + 0.5 * (values[index - 1] - values[index - 2]);
+                return values[index - 1] + 0.5 * (values.Length > 1 ? values[index - 1] - values[index - 2] : delta);
             }
             else
             {
