@@ -155,6 +155,18 @@ namespace Tests.SharpMap
             layer.UnstructuredGridSelectionType = UnstructuredGridSelectionType.Cells;
             Assert.Equal(UnstructuredGridFeatureType.Cell, pick(11, 6).Type);
 
+            var optimized = new UnstructuredGridLayer { Grid = grid, OptimizeRendering = true, RenderAsynchronous = false };
+            var map = Map(optimized);
+            Render(map);
+            var diagonal = new UnstructuredGrid { Vertices = { new Coordinate(10, 5), new Coordinate(30, 5), new Coordinate(30, 25), new Coordinate(10, 25) } };
+            foreach (var edge in new[] { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 0 }, new[] { 0, 2 } })
+            {
+                diagonal.Edges.Add(new Edge(edge[0], edge[1]));
+            }
+            optimized.Grid = diagonal;
+            optimized.OptimizeRendering = true;
+            Assert.True(Render(map).GetPixel(20, 15).A > 0);
+
             var values = new UnstructuredGridVertexCoverage(grid);
             values.SetValues(new[] { 0, 1, 2, 3.0 });
             var valuesImage = Render(Map(new UnstructuredGridVertexCoverageLayer { Coverage = values, RenderAsynchronous = false }));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using DelftTools.Utils.Collections.Generic;
 using GeoAPI.Extensions.Coverages;
 using GeoAPI.Extensions.Feature;
 using NetTopologySuite.Extensions.Coverages;
@@ -99,6 +100,12 @@ namespace Tests.SharpMap
             Assert.True(set.RemoveOperation(multiply));
             set.Execute();
             Assert.Equal(20.0, Values(set.Output.Provider)[0]);
+
+            crop.SetInputData(SpatialOperation.MaskInputName, new FeatureCollection(new List<IFeature> { new Feature() }, typeof(Feature)));
+            set.RemoveOperation(crop);
+            Assert.Equal(new[] { "add" }, set.Operations.Select(o => o.Name));
+            set.AddOperation(multiply, add);
+            Assert.Equal(40.0, Values(set.Output.Provider)[0]);
         }
 
         [Fact]
@@ -115,6 +122,12 @@ namespace Tests.SharpMap
         {
             var set = Run(new SetValueOperation { OperationType = PointwiseOperationType.Overwrite, Value = 5 }, Coverage(Grid()), Mask(0.5, 0.5, 2.5, 2.5));
             Assert.Equal(new[] { 0, 1, 2, 3, 5, 5, 6, 5, 5.0 }, Values(set.Output.Provider));
+            var nearPoint = Run(new SetValueOperation { OperationType = PointwiseOperationType.Overwrite, Value = 5 }, Coverage(Grid()),
+                new FeatureCollection(new List<IFeature> { new Feature { Geometry = new Point(2.000001, 2) } }, typeof(Feature)));
+            Assert.Equal(5.0, Values(nearPoint.Output.Provider)[8]);
+            var replaced = new SetValueOperation { OperationType = PointwiseOperationType.Overwrite, Value = 5 };
+            replaced.Inputs[1] = new SpatialOperationData(replaced) { Name = SpatialOperation.MaskInputName, Provider = new FeatureCollection(new EventedList<IFeature>(Mask(1.5, 1.5, 2.5, 2.5).Features.Cast<IFeature>()), typeof(Feature)) };
+            Assert.Equal(5.0, Values(Run(replaced, Coverage(Grid())).Output.Provider)[8]);
 
             var samples = Run(new SetValueOperation { OperationType = PointwiseOperationType.Add, Value = 1 }, Samples(0, 0, 1, 2, 2, 1), Mask(1, 1, 3, 3));
             Assert.Equal(new[] { 1, 2.0 }, samples.Output.Provider.Features.Cast<IPointValue>().Select(p => p.Value));
@@ -131,9 +144,16 @@ namespace Tests.SharpMap
         {
             var crop = Run(new CropOperation(), Coverage(Grid()), Mask(-0.5, -0.5, 0.5, 0.5));
             Assert.Equal(new[] { 0.0 }, Values(crop.Output.Provider).Where(v => v != -999));
+            var polygonAndPoint = new FeatureCollection(Mask(-0.5, -0.5, 0.5, 0.5).Features.Cast<IFeature>().Concat(new[] { new Feature { Geometry = new Point(2, 2) } }).ToList(), typeof(Feature));
+            var cropBoth = Run(new CropOperation(), Coverage(Grid()), polygonAndPoint);
+            Assert.Equal(new[] { 0, 8.0 }, Values(cropBoth.Output.Provider).Where(v => v != -999));
 
             var erase = Run(new EraseOperation(), Samples(0, 0, 1, 2, 2, 1), Mask(-1, -1, 1, 1));
             Assert.Equal(new[] { 1.0 }, erase.Output.Provider.Features.Cast<IPointValue>().Select(p => p.Value));
+            var line = new Feature { Geometry = new LineString(new[] { new Coordinate(5, 5), new Coordinate(6, 6) }) };
+            var erasePoint = Run(new EraseOperation(), new FeatureCollection(new List<IFeature> { line, new Feature { Geometry = new Point(1, 1) } }, typeof(Feature)),
+                new FeatureCollection(new List<IFeature> { new Feature { Geometry = new Point(1, 1) } }, typeof(Feature)));
+            Assert.IsType<LineString>(erasePoint.Output.Provider.Features.Cast<IFeature>().Single().Geometry);
         }
 
         [Fact]
@@ -231,7 +251,7 @@ namespace Tests.SharpMap
                 new Feature { Geometry = new LineString(new[] { new Coordinate(0, 0), new Coordinate(3, 0) }) }
             }, typeof(Feature)));
             contour.Execute();
-            Assert.Equal(new[] { 0, 1, 2.0 }, contour.Output.Provider.Features.Cast<IPointValue>().Select(p => p.X));
+            Assert.Equal(new[] { 0, 1, 2, 3.0 }, contour.Output.Provider.Features.Cast<IPointValue>().Select(p => p.X));
 
             var spatialData = Run(new CopyToSpatialDataOperation(), Coverage(Grid()));
             Assert.Equal(Values(Coverage(Grid())), Values(spatialData.Output.Provider));

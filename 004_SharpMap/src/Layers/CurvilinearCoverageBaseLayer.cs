@@ -77,6 +77,7 @@ namespace SharpMap.Layers
                     coverage.ValuesChanged += CoverageOnValuesChanged;
 
                     updateThemeRequired = true;
+                    MinMaxInitialized = false;
 
                     if (coverage.Components.Count > 0)
                     {
@@ -127,6 +128,7 @@ namespace SharpMap.Layers
         private void CoverageOnValuesChanged(object sender, FunctionValuesChangingEventArgs functionValuesChangingEventArgs)
         {
             updateThemeRequired = true;
+            MinMaxInitialized = false;
             RenderRequired = true;
         }
 
@@ -188,7 +190,7 @@ namespace SharpMap.Layers
         {
             get
             {
-                // Min and max are computed once and cached; UpdateTheme refreshes them when values
+                // Min and max are computed once and cached until the coverage or its values
                 // change.
                 if (!MinMaxInitialized)
                 {

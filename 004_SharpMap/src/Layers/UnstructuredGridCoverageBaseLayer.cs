@@ -24,6 +24,7 @@ namespace SharpMap.Layers
             {
                 coverage = (UnstructuredGridCoverage)value;
                 envelope = null;
+                GridSimplifier = null;
                 RenderRequired = true;
             }
         }

@@ -124,8 +124,9 @@ namespace SharpMap.Layers
                 }
 
                 grid = value;
-                // Cleared so the extent is recomputed for the new grid.
+                // Cleared so the extent and the quad tree are recomputed for the new grid.
                 envelope = null;
+                GridSimplifier = null;
 
                 if (grid != null)
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using SharpMap.Api;
 using SharpMap.Api.Layers;
@@ -12,8 +13,7 @@ namespace SharpMap.Rendering
     public class AsyncOffscreenRenderer : IDisposable
     {
         /// <summary>
-        /// One queue is shared by all instances, so clearing pending jobs below also drops jobs
-        /// queued by other layers.
+        /// One queue is shared by all instances; each drops only its own pending jobs from it.
         /// </summary>
         private static readonly SingleThreadedWorkQueue StaticRenderQueue = new SingleThreadedWorkQueue("Async offscreen renderer");
 
@@ -48,10 +48,7 @@ namespace SharpMap.Rendering
                 if (StaticRenderQueue.ActionQueue.Count != 0)
                 {
                     // drop pending render jobs, only the newest one matters
-                    Action pending;
-                    while (StaticRenderQueue.ActionQueue.TryTake(out pending))
-                    {
-                    }
+                    DropPendingJobs();
                 }
                 StaticRenderQueue.Enqueue(CreateAsyncRenderAction(map, actualRender, theme, style));
             }
@@ -130,13 +127,35 @@ namespace SharpMap.Rendering
 
             var message = NetTopologySuite.Extensions.Properties.Resources.AsyncOffscreenRenderer_AddRenderingMessage_Rendering_in_progress___;
             // A new font and brushes are created on every call while rendering is in progress.
-            var font = new Font(FontFamily.GenericSansSerif, 10f);
-            var textSize = g.MeasureString(message, font);
-            const int left = 5;
-            var top = map.Image.Height - textSize.Height - 5f;
+            using (var font = new Font(FontFamily.GenericSansSerif, 10f))
+            using (var background = new SolidBrush(Color.White))
+            using (var foreground = new SolidBrush(Color.Black))
+            {
+                var textSize = g.MeasureString(message, font);
+                const int left = 5;
+                var top = map.Image.Height - textSize.Height - 5f;
 
-            g.FillRectangle(new SolidBrush(Color.White), new RectangleF(left, top, textSize.Width, textSize.Height));
-            g.DrawString(message, font, new SolidBrush(Color.Black), left, top);
+                g.FillRectangle(background, new RectangleF(left, top, textSize.Width, textSize.Height));
+                g.DrawString(message, font, foreground, left, top);
+            }
+        }
+
+        /// <summary>
+        /// Takes this renderer's jobs that have not started out of the queue; those of other layers
+        /// are queued again in their order.
+        /// </summary>
+        private void DropPendingJobs()
+        {
+            var others = new List<Action>();
+            Action pending;
+            while (StaticRenderQueue.ActionQueue.TryTake(out pending))
+            {
+                if (((RenderJob)pending.Target).Owner != this)
+                {
+                    others.Add(pending);
+                }
+            }
+            others.ForEach(StaticRenderQueue.Enqueue);
         }
 
         private Action CreateAsyncRenderAction(IMap map, Action<Graphics, IMap, ITheme, IStyle> actualRender, ITheme theme, IStyle style)
@@ -166,9 +185,9 @@ namespace SharpMap.Rendering
 
         public void Dispose()
         {
-            // The queue is static, so this cancels and waits for jobs of every renderer, not only
-            // this one.
-            StaticRenderQueue.CancelAllActions();
+            // The queue is static: this renderer's pending jobs are dropped, and the wait is for
+            // the jobs of every renderer.
+            DropPendingJobs();
             StaticRenderQueue.WaitTillIdle();
 
             if (lastBitmap != null)

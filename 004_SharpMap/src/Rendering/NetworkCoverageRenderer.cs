@@ -37,11 +37,13 @@ namespace SharpMap.Rendering
                     var variableValueFilter =
                         networkCoverage.Filters.OfType<IVariableValueFilter>().FirstOrDefault(
                             f => f.Variable is Variable<DateTime>);
-                    // This throws when the only DateTime filter is not a value filter or when it
-                    // belongs to a parent set without a filter.
-                    variableValueFilter.Values[0] = time;
+                    // Without a DateTime value filter to retarget, a filtered copy is made below.
+                    if (variableValueFilter != null)
+                    {
+                        variableValueFilter.Values[0] = time;
 
-                    return networkCoverage; // chosen not to filter for performance.
+                        return networkCoverage; // chosen not to filter for performance.
+                    }
                 }
                 return (INetworkCoverage) networkCoverage.FilterTime(time); // perf!
             }

@@ -84,7 +84,7 @@ namespace SharpMap.Rendering
             }
 
             // The quad tree indexes elements of one type only, so a change of type forces a
-            // rebuild. A changed grid with the same type still reuses the old tree.
+            // rebuild. A layer whose grid changes drops its simplifier, and with it the tree.
             if (quadTree != null && lastElementType != elementType)
             {
                 quadTree = null; // recalculate quadtrees

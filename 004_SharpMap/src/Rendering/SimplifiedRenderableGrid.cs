@@ -6,7 +6,8 @@ namespace SharpMap.Rendering
 
     /// <summary>
     /// Reduced view of a full grid. Each non-null selector maps an index in this view to an index
-    /// in the full grid; a null selector passes indices through unchanged.
+    /// in the full grid; a null selector passes indices through unchanged. Vertex indices that
+    /// edges and cells give are those of Vertices.
     /// </summary>
     public class SimplifiedRenderableGrid : IRenderableGrid
     {
@@ -19,6 +20,8 @@ namespace SharpMap.Rendering
         private readonly IList<int> vertexSelector; 
 
         private readonly IList<int> cellSelector;
+
+        private Dictionary<int, int> viewVertexIndices;
 
         public IList<Coordinate> Vertices
         {
@@ -67,7 +70,8 @@ namespace SharpMap.Rendering
             {
                 cellIndex = cellSelector[cellIndex];
             }
-            return fullGrid.GetVertexIndicesForCell(cellIndex);
+            var vertexIndices = fullGrid.GetVertexIndicesForCell(cellIndex);
+            return vertexSelector == null ? vertexIndices : vertexIndices.Select(ToViewVertexIndex).ToList();
         }
 
         public int NumEdges
@@ -81,7 +85,7 @@ namespace SharpMap.Rendering
             {
                 edgeIndex = edgeSelector[edgeIndex];
             }
-            return fullGrid.GetVertexFromIndexForEdge(edgeIndex);
+            return ToViewVertexIndex(fullGrid.GetVertexFromIndexForEdge(edgeIndex));
         }
 
         public int GetVertexToIndexForEdge(int edgeIndex)
@@ -90,7 +94,24 @@ namespace SharpMap.Rendering
             {
                 edgeIndex = edgeSelector[edgeIndex];
             }
-            return fullGrid.GetVertexToIndexForEdge(edgeIndex);
+            return ToViewVertexIndex(fullGrid.GetVertexToIndexForEdge(edgeIndex));
+        }
+
+        /// <summary>
+        /// The index in Vertices of a full-grid vertex, or -1 when the vertex selector leaves it out.
+        /// </summary>
+        private int ToViewVertexIndex(int vertexIndex)
+        {
+            if (vertexSelector == null)
+            {
+                return vertexIndex;
+            }
+            if (viewVertexIndices == null)
+            {
+                viewVertexIndices = Enumerable.Range(0, vertexSelector.Count).ToDictionary(i => vertexSelector[i]);
+            }
+            int viewIndex;
+            return viewVertexIndices.TryGetValue(vertexIndex, out viewIndex) ? viewIndex : -1;
         }
 
         public SimplifiedRenderableGrid(IRenderableGrid fullGrid, IList<int> edgeSelector = null, IList<int> vertexSelector = null, IList<int> cellSelector = null)

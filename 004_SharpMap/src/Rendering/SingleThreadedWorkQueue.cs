@@ -26,6 +26,7 @@ namespace SharpMap.Rendering
         {
             this.threadName = threadName;
             actionQueue = new BlockingCollection<Action>();
+            IsIdle = true;
         }
 
         private void WorkLoop()

@@ -115,9 +115,9 @@ namespace SharpMap.SpatialOperations
             // loop over all contours (polygon holes and polygon exteriors and macro polylines)
             foreach (var contour in Contours)
             {
-                // Each contour gives its start point and the points between, but never its last
-                // coordinate. On a closed ring the last coordinate repeats the first, so no
-                // duplicate is added. A contour with fewer than two coordinates adds nothing.
+                // Each contour gives its start point and the points between, and its last
+                // coordinate unless that is already there, as on a closed ring where it repeats the
+                // first. A contour with fewer than two coordinates adds nothing.
                 for (var i = 0; i < contour.Coordinates.Length - 1; i++)
                 {
                     // add point at contour
@@ -162,6 +162,12 @@ namespace SharpMap.SpatialOperations
                             });
                         }
                     }
+                }
+
+                var last = contour.Coordinates.Last();
+                if (!result.Any(p => p.X == last.X && p.Y == last.Y))
+                {
+                    result.Add(new PointValue { X = last.X, Y = last.Y, Value = DefaultValue });
                 }
             }
 

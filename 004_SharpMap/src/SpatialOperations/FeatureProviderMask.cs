@@ -104,10 +104,9 @@ namespace SharpMap.SpatialOperations
             // before any value is changed.
             InitialiseAccessDelegates(coverage, out locationTransform, out getCoverageValue, out setCoverageValue);
 
-            // The polygon pass runs first and the point pass second on the same coverage. With
-            // both masks set, each value goes through both passes, so the outer action can be
-            // applied twice and the actions see already changed values.
-            if (Polygons.Any())
+            // With points in the mask only the point pass runs, and it counts values inside a
+            // polygon as inside too, so each value gets one action.
+            if (Polygons.Any() && !Points.Any())
             {
                 ApplyPolygonMaskToCoverage(coverage, innerValuesAction, outerValuesAction, locationTransform,
                                            getCoverageValue, setCoverageValue);
@@ -130,13 +129,14 @@ namespace SharpMap.SpatialOperations
             Envelope boundingBox = null;
             if (Points.Any())
             {
-                // This envelope is only a cheap pre-test before the per-point comparison. A value
-                // just outside it is rejected even when it lies within snapping distance of an
-                // edge point.
+                // This envelope is only a cheap pre-test before the per-point comparison. It is
+                // widened by more than the snapping distance of its points, so a value just outside
+                // it is still compared with the points on its edge.
                 boundingBox = new Envelope(Points.Min(e => e.X),
                                            Points.Max(e => e.X),
                                            Points.Min(e => e.Y),
                                            Points.Max(e => e.Y));
+                boundingBox.ExpandBy(3 * RelativeSnappingDistance * Points.Max(e => Math.Abs(e.X) + Math.Abs(e.Y)));
             }
 
             // When FilterInterior is false the two actions swap roles. The "inner" action then
@@ -150,6 +150,8 @@ namespace SharpMap.SpatialOperations
             // The coordinates are cached once so the per-value comparison does not rebuild them
             // for every coverage value.
             var cachedCoordinates = Points.Select(p => p.Coordinate).ToList();
+            var polygonXs = Polygons.Select(p => p.Coordinates.Select(c => c.X).ToArray()).ToList();
+            var polygonYs = Polygons.Select(p => p.Coordinates.Select(c => c.Y).ToArray()).ToList();
             
             // Loop through all the values
             for (int i = 0; i < nValues; i++)
@@ -163,6 +165,11 @@ namespace SharpMap.SpatialOperations
                 if (boundingBox == null || boundingBox.Contains(valueCoordinate))
                 {
                     inside = cachedCoordinates.Any(c => EqualCoordinates(c, valueCoordinate));
+                }
+                for (int p = 0; !inside && p < Polygons.Count; p++)
+                {
+                    inside = Polygons[p].EnvelopeInternal.Contains(valueCoordinate) &&
+                             PointInPolygon.IsPointInPolygon(valueCoordinate.X, valueCoordinate.Y, Polygons[p].NumPoints, polygonXs[p], polygonYs[p]);
                 }
 
                 // Each value is read and written back only when its action is non-null. A null
@@ -316,14 +323,13 @@ namespace SharpMap.SpatialOperations
         public IEnumerable<IFeature> FilterFeatures(IFeatureProvider featureProvider)
         {
             // Both filters enumerate this list. When FilterInterior is true, the polygon and point
-            // results are concatenated, so a point that is inside a polygon and also on a mask
-            // point appears twice.
+            // results are concatenated, each feature once.
             var fullFeaturesList = featureProvider.Features.OfType<IFeature>()
                 .ToList(); // copy the list, since the enumerable will otherwise get enumerated twice and will be altered during the first iteration
             if (FilterInterior)
             {
                 return FilterFeaturesByPolygons(fullFeaturesList, featureProvider.FeatureType)
-                    .Concat(FilterFeaturesByPoints(fullFeaturesList, featureProvider.FeatureType));
+                    .Concat(FilterFeaturesByPoints(fullFeaturesList, featureProvider.FeatureType)).Distinct();
             }
             // When filtering the exterior, the two filters are chained. A feature is returned only
             // if it lies outside every polygon and also matches no mask point.
@@ -419,13 +425,13 @@ namespace SharpMap.SpatialOperations
                 }
                 else
                 {
-                    // Non-point geometries are dropped here entirely, even when filtering the
-                    // exterior.
-                    foreach (var feature in features.Where(f => f.Geometry is IPoint))
+                    // Only point geometries can match a mask point; the others never do, so they
+                    // are kept when filtering the exterior.
+                    foreach (var feature in features)
                     {
                         var equalCoordinate =
                             new Func<Coordinate, bool>(c => EqualCoordinates(c, feature.Geometry.Coordinate));
-                        if ((boundingBox == null || boundingBox.Contains(feature.Geometry.Coordinate.X, feature.Geometry.Coordinate.Y)) && cachedCoordinates.Any(equalCoordinate))
+                        if (feature.Geometry is IPoint && (boundingBox == null || boundingBox.Contains(feature.Geometry.Coordinate.X, feature.Geometry.Coordinate.Y)) && cachedCoordinates.Any(equalCoordinate))
                         {
                             if (FilterInterior)
                             {

@@ -102,11 +102,11 @@ namespace SharpMap.SpatialOperations
             {
                 return inputCoordinateSystem;
             }
-            // Unlike X, Y and Value, this setter does not call SetDirty, so changing it alone does
-            // not mark the operation for re-execution.
+            // Like X, Y and Value, a change marks the operation for re-execution.
             set
             {
                 inputCoordinateSystem = value;
+                SetDirty();
             }
         }
         

@@ -78,8 +78,8 @@ namespace SharpMap.SpatialOperations
                 case NotifyCollectionChangeAction.Replace:
                     // On replace, the handler is moved from the old mask's features to the new
                     // ones so that edits to the old mask no longer dirty this operation.
-                    var oldidb = ((ISpatialOperationData)e.OldItem).Provider.Features;
-                    var oldincc = oldidb as System.ComponentModel.INotifyPropertyChanged;
+                    var oldProvider = ((ISpatialOperationData)e.OldItem).Provider;
+                    var oldincc = oldProvider == null ? null : oldProvider.Features as System.ComponentModel.INotifyPropertyChanged;
                     if (oldincc != null)
                         oldincc.PropertyChanged -= ProviderOnFeaturesChanged;
                     incc.PropertyChanged += ProviderOnFeaturesChanged;

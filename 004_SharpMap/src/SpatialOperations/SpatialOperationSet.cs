@@ -103,7 +103,7 @@ namespace SharpMap.SpatialOperations
 
                 // for now return the coordinate system of the
                 // first feature provider.
-                return Inputs[0].Provider.CoordinateSystem;
+                return Inputs[0].Provider != null ? Inputs[0].Provider.CoordinateSystem : null;
             }
             set
             {
@@ -246,8 +246,8 @@ namespace SharpMap.SpatialOperations
 
         /// <summary>
         /// Handles changes to the set's own collections while they are changing, before they take
-        /// effect. A data item named "input" being added becomes the output's source. An added
-        /// operation is executed first. If it throws, the change is cancelled.
+        /// effect. A data item named "input" being added becomes the output's source. An added or
+        /// replacing operation is executed first. If it throws, the change is cancelled.
         /// </summary>
         void OnCollectionChanging(object sender, NotifyCollectionChangingEventArgs e)
         {
@@ -266,7 +266,8 @@ namespace SharpMap.SpatialOperations
 
             var operation = e.Item as ISpatialOperation;
 
-            if(operation == null)
+            // A removed operation is not run, so its failure can't keep it in the list.
+            if(operation == null || e.Action == NotifyCollectionChangeAction.Remove)
             {
                 return;
             }
@@ -275,9 +276,9 @@ namespace SharpMap.SpatialOperations
             {
                 operation.Execute();
                 // The change has not been applied yet, so the item now at e.Index is the one the
-                // new operation will push back. Re-running from there refreshes every later step
-                // that reads from "input".
-                ExecuteOperationsFrom(e.Index);
+                // new operation will push back, or replace. Re-running from there, past a replaced
+                // one, refreshes every later step that reads from "input".
+                ExecuteOperationsFrom(e.Action == NotifyCollectionChangeAction.Replace ? e.Index + 1 : e.Index);
             }
             catch (Exception ex)
             {

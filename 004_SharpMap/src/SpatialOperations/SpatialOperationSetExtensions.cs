@@ -307,6 +307,12 @@ namespace SharpMap.SpatialOperations
                 return false;
             }
 
+            // With no successor the new operation ends the chain, so the set output follows it,
+            // as when one is appended.
+            if (successor == null && !(operation is ISpatialOperationSet))
+            {
+                parentSet.LinkOutputs(operation);
+            }
 
             // If previousOperation is not in this set, IndexOf returns -1 and the operation is
             // inserted at position 0.

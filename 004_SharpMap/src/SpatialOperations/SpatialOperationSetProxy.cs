@@ -98,7 +98,7 @@ namespace SharpMap.SpatialOperations
         public virtual bool Enabled
         {
             get { return Source.Enabled; }
-            set{ Source.Enabled = value; }
+            set{ if (Source != null) Source.Enabled = value; }
         }
         public virtual void Transform(ICoordinateTransformation coordinateTransformation)
         {

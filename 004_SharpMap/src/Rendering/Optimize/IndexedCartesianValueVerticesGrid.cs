@@ -147,9 +147,8 @@ namespace SharpMap.Rendering.Optimize
         /// <returns>Vertices of the cell with index <paramref name="cellIndex"/>.</returns>
         public virtual IList<double[]> GetVertices(int cellIndex)
         {
-            // Vertices come straight from the full grid using the local index unchanged; only
-            // GetValue maps through the offset.
-            return ValueVerticesGrid.GetVertices(cellIndex);
+            // The local index maps through the offset into the full grid, as in GetValue.
+            return ValueVerticesGrid.GetVertices(GetCartesianValueVerticesGridIndex(cellIndex));
         }
 
         /// <summary>
