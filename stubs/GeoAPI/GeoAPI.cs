@@ -27,7 +27,3 @@ namespace GeoAPI.Geometries
         }
     }
 }
-
-namespace GisSharpBlog.NetTopologySuite.Geometries
-{
-}

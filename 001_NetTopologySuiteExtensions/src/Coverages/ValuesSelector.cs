@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using DelftTools.Utils;
 using GeoAPI.Extensions.Coverages;
 using GeoAPI.Geometries;
-using GisSharpBlog.NetTopologySuite.Geometries;
 
 namespace NetTopologySuite.Extensions.Coverages 
 {
