@@ -62,110 +62,110 @@ namespace clr_fblas {
             std.i* __pyx_t_8;
             std.h* __pyx_t_9;
             // 8 bytes is two floats, matching the offsets 0 and 4 written below.
-            std.h* __pyx_t_1 = ((std.h*)std.@new(((uint)(8u))));
+            std.h* __pyx_t_1 = (std.h*)std.@new(8u);
             try {
                 // If the allocation returns null, the slot is stored as null rather than written
                 // to.
-                if (__pyx_t_1 != ((std.h*)null)) {
-                    *((float*)((byte*)__pyx_t_1 + 0)) = ((float)0.0f);
-                    *((float*)((byte*)__pyx_t_1 + 4)) = ((float)0.0f);
-                    __pyx_t_11 = (__pyx_t_1);
+                if (__pyx_t_1 != null) {
+                    *((float*)((byte*)__pyx_t_1 + 0)) = 0.0f;
+                    *((float*)((byte*)__pyx_t_1 + 4)) = 0.0f;
+                    __pyx_t_11 = __pyx_t_1;
                 }
                 else {
-                    __pyx_t_11 = ((std.h*)null);
+                    __pyx_t_11 = null;
                 }
             }
             catch (Exception) {
-                std.delete((__pyx_t_1));
+                std.delete(__pyx_t_1);
                 throw;
             }
             __pyx_k_1 = __pyx_t_11;
             // 16 bytes is two doubles, matching the offsets 0 and 8 written below.
-            std.i* __pyx_t_2 = ((std.i*)std.@new(((uint)(16u))));
+            std.i* __pyx_t_2 = (std.i*)std.@new(16u);
             try {
-                if (__pyx_t_2 != ((std.i*)null)) {
-                    *((double*)((byte*)__pyx_t_2 + 0)) = ((double)0.0);
-                    *((double*)((byte*)__pyx_t_2 + 8)) = ((double)0.0);
-                    __pyx_t_10 = (__pyx_t_2);
+                if (__pyx_t_2 != null) {
+                    *((double*)((byte*)__pyx_t_2 + 0)) = 0.0;
+                    *((double*)((byte*)__pyx_t_2 + 8)) = 0.0;
+                    __pyx_t_10 = __pyx_t_2;
                 }
                 else {
-                    __pyx_t_10 = ((std.i*)null);
+                    __pyx_t_10 = null;
                 }
             }
             catch (Exception) {
-                std.delete((__pyx_t_2));
+                std.delete(__pyx_t_2);
                 throw;
             }
             __pyx_k_2 = __pyx_t_10;
-            std.h* __pyx_t_3 = ((std.h*)std.@new(((uint)(8u))));
+            std.h* __pyx_t_3 = (std.h*)std.@new(8u);
             try {
-                if (__pyx_t_3 != ((std.h*)null)) {
-                    *((float*)((byte*)__pyx_t_3 + 0)) = ((float)0.0f);
-                    *((float*)((byte*)__pyx_t_3 + 4)) = ((float)0.0f);
-                    __pyx_t_7 = (__pyx_t_3);
+                if (__pyx_t_3 != null) {
+                    *((float*)((byte*)__pyx_t_3 + 0)) = 0.0f;
+                    *((float*)((byte*)__pyx_t_3 + 4)) = 0.0f;
+                    __pyx_t_7 = __pyx_t_3;
                 }
                 else {
-                    __pyx_t_7 = ((std.h*)null);
+                    __pyx_t_7 = null;
                 }
             }
             catch (Exception) {
-                std.delete((__pyx_t_3));
+                std.delete(__pyx_t_3);
                 throw;
             }
             __pyx_k_3 = __pyx_t_7;
-            std.i* __pyx_t_4 = ((std.i*)std.@new(((uint)(16u))));
+            std.i* __pyx_t_4 = (std.i*)std.@new(16u);
             try {
-                if (__pyx_t_4 != ((std.i*)null)) {
-                    *((double*)((byte*)__pyx_t_4 + 0)) = ((double)0.0);
-                    *((double*)((byte*)__pyx_t_4 + 8)) = ((double)0.0);
-                    __pyx_t_12 = (__pyx_t_4);
+                if (__pyx_t_4 != null) {
+                    *((double*)((byte*)__pyx_t_4 + 0)) = 0.0;
+                    *((double*)((byte*)__pyx_t_4 + 8)) = 0.0;
+                    __pyx_t_12 = __pyx_t_4;
                 }
                 else {
-                    __pyx_t_12 = ((std.i*)null);
+                    __pyx_t_12 = null;
                 }
             }
             catch (Exception) {
-                std.delete((__pyx_t_4));
+                std.delete(__pyx_t_4);
                 throw;
             }
             __pyx_k_4 = __pyx_t_12;
-            std.h* __pyx_t_5 = ((std.h*)std.@new(((uint)(8u))));
+            std.h* __pyx_t_5 = (std.h*)std.@new(8u);
             try {
-                if (__pyx_t_5 != ((std.h*)null)) {
-                    *((float*)((byte*)__pyx_t_5 + 0)) = ((float)0.0f);
-                    *((float*)((byte*)__pyx_t_5 + 4)) = ((float)0.0f);
-                    __pyx_t_9 = (__pyx_t_5);
+                if (__pyx_t_5 != null) {
+                    *((float*)((byte*)__pyx_t_5 + 0)) = 0.0f;
+                    *((float*)((byte*)__pyx_t_5 + 4)) = 0.0f;
+                    __pyx_t_9 = __pyx_t_5;
                 }
                 else {
-                    __pyx_t_9 = ((std.h*)null);
+                    __pyx_t_9 = null;
                 }
             }
             catch (Exception) {
-                std.delete((__pyx_t_5));
+                std.delete(__pyx_t_5);
                 throw;
             }
             __pyx_k_5 = __pyx_t_9;
-            std.i* __pyx_t_6 = ((std.i*)std.@new(((uint)(16u))));
+            std.i* __pyx_t_6 = (std.i*)std.@new(16u);
             try {
-                if (__pyx_t_6 != ((std.i*)null)) {
-                    *((double*)((byte*)__pyx_t_6 + 0)) = ((double)0.0);
-                    *((double*)((byte*)__pyx_t_6 + 8)) = ((double)0.0);
-                    __pyx_t_8 = (__pyx_t_6);
+                if (__pyx_t_6 != null) {
+                    *((double*)((byte*)__pyx_t_6 + 0)) = 0.0;
+                    *((double*)((byte*)__pyx_t_6 + 8)) = 0.0;
+                    __pyx_t_8 = __pyx_t_6;
                 }
                 else {
-                    __pyx_t_8 = ((std.i*)null);
+                    __pyx_t_8 = null;
                 }
             }
             catch (Exception) {
-                std.delete((__pyx_t_6));
+                std.delete(__pyx_t_6);
                 throw;
             }
             __pyx_k_6 = __pyx_t_8;
             // Set after every allocation succeeds, so a failed allocation leaves this null.
-            __module__ = (("scipy.linalg.fblas"));
+            __module__ = "scipy.linalg.fblas";
             // Both type slots start as null. Code that uses them must treat null as not yet bound.
-            __pyx_ptype_5numpy_ndarray = (null);
-            __pyx_ptype_5numpy_dtype = (null);
+            __pyx_ptype_5numpy_ndarray = null;
+            __pyx_ptype_5numpy_dtype = null;
         }
     }
 }
