@@ -16,7 +16,6 @@ using System.Runtime.CompilerServices;
 /// supplied carry meaningful values.
 /// </summary>
 public class __pyx_opt_args_5scipy_8optimize_5_nnls_fw_asfortranarray
-    : object
 {
     /// <summary>
     /// Count of optional arguments actually supplied; fields past this count are ignored.
