@@ -84,7 +84,7 @@ namespace Tests.NumericModules
         [Fact]
         public void UninitializerKeepsRegisteredHandlers()
         {
-            var uninitializer = e.ModuleUninitializer._ModuleUninitializer;
+            var uninitializer = CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer;
             var count = uninitializer.Count;
             EventHandler handler = (sender, arguments) => { };
             uninitializer.AddHandler(handler);

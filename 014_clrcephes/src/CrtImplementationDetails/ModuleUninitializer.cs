@@ -3,7 +3,7 @@ using NumpyDotNet;
 using System.Collections;
 using System.Collections.Generic;
 using System.Numerics;
-namespace e {
+namespace CrtImplementationDetails {
 /// <summary>
 /// Runs registered cleanup handlers once the domain unloads or the process exits, newest first
 /// because the base is a stack.
@@ -14,7 +14,6 @@ internal class ModuleUninitializer: System.Collections.Stack {
     // The lock is created before the singleton so it exists before any handler can register.
     @lock = new Object();
     _ModuleUninitializer = new ModuleUninitializer();
-    return ;
   }
 
   [System.Security.SecuritySafeCritical]
@@ -23,30 +22,28 @@ internal class ModuleUninitializer: System.Collections.Stack {
     // One handler serves both events; if both fire, the registered handlers run again.
     System.AppDomain.CurrentDomain.DomainUnload += handler;
     System.AppDomain.CurrentDomain.ProcessExit += handler;
-    return ;
   }
 
   [System.Security.SecuritySafeCritical]
   internal void AddHandler(System.EventHandler handler) {
-    bool __pyx_v_acquired_lock;
-    __pyx_v_acquired_lock = false;
+    bool acquiredLock;
+    acquiredLock = false;
     // Marks a constrained region so the lock release in the finally block is prepared before
     // entry.
     System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
     try {
       // Passing the flag by reference means the finally block releases only a lock this call
       // actually took.
-      System.Threading.Monitor.Enter(@lock, ref __pyx_v_acquired_lock);
+      System.Threading.Monitor.Enter(@lock, ref acquiredLock);
       // Prepares the handler ahead of time so it can run during unload without further
       // compilation.
-      System.Runtime.CompilerServices.RuntimeHelpers.PrepareDelegate((System.Delegate)(handler));
+      System.Runtime.CompilerServices.RuntimeHelpers.PrepareDelegate(handler);
       this.Push(handler);
     } finally {
-      if (__pyx_v_acquired_lock) {
+      if (acquiredLock) {
         System.Threading.Monitor.Exit(@lock);
       }
     }
-    return ;
   }
   /// <summary>
   /// Prepared in advance because it runs while the domain is being torn down.
@@ -56,11 +53,11 @@ internal class ModuleUninitializer: System.Collections.Stack {
   private void SingletonDomainUnload(object source, System.EventArgs arguments) {
     System.Collections.IEnumerator enumerator;
     System.IDisposable disposable;
-    bool __pyx_v_acquired_lock;
-    __pyx_v_acquired_lock = false;
+    bool acquiredLock;
+    acquiredLock = false;
     System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
     try {
-      System.Threading.Monitor.Enter(@lock, ref __pyx_v_acquired_lock);
+      System.Threading.Monitor.Enter(@lock, ref acquiredLock);
       // The lock is held for the whole walk, so a handler that calls AddHandler on another thread
       // blocks until all handlers finish.
       enumerator = this.GetEnumerator();
@@ -77,11 +74,10 @@ internal class ModuleUninitializer: System.Collections.Stack {
         }
       }
     } finally {
-      if (__pyx_v_acquired_lock) {
+      if (acquiredLock) {
         System.Threading.Monitor.Exit(@lock);
       }
     }
-    return ;
   }
   private static System.Object @lock;
   internal static ModuleUninitializer _ModuleUninitializer;
