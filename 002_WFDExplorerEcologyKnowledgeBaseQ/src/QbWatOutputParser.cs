@@ -151,7 +151,7 @@ namespace WFDExplorer.EcologyKnowledgeBase.QBWAT
             var values = scores.Select(f =>
                                        f != "-" && f != "-/-" && f != ""
                                            ? Convert.ToSingle(f, CultureInfo.InvariantCulture)
-                                           : -999.9f).ToArray();
+                                           : EcologyConstants.NoDataValue).ToArray();
             var metric = new TMetricType
                             {
                                 Name=metricName,
