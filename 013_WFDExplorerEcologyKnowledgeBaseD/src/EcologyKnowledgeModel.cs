@@ -78,7 +78,7 @@ namespace WFDExplorer.EcologyKnowledgeBase.DecisionTrees
             //ECOLT metric
             IEcologicalVariable totalMetric = null;
             // -999.9 is the no-value marker and also seeds the running minimum.
-            float ecoltMetricValue = -999.9f;
+            float ecoltMetricValue = EcologyConstants.NoDataValue;
 
             foreach (IEcologicalVariable metric in SupportedMetrics)
             {
@@ -95,7 +95,7 @@ namespace WFDExplorer.EcologyKnowledgeBase.DecisionTrees
                 //no endnode returns no result
                 if (endNode == "")
                 {
-                    var result = new EcoResult {Score = -999.9f, Number = 0, Dev = -999.9f};
+                    var result = new EcoResult {Score = EcologyConstants.NoDataValue, Number = 0, Dev = EcologyConstants.NoDataValue};
                     results.Add(metric, result);
                     continue;
                 }
@@ -114,14 +114,14 @@ namespace WFDExplorer.EcologyKnowledgeBase.DecisionTrees
 
                 results.Add(metric, ecoResult);
                 // Keep track of the minimum
-                if (ecoltMetricValue == -999.9f || ecoltMetricValue > ecoResult.Score )
+                if (ecoltMetricValue == EcologyConstants.NoDataValue || ecoltMetricValue > ecoResult.Score )
                 {
                     ecoltMetricValue = ecoResult.Score;
                 }
 
             }
             var totalResult = new EcoResult()
-                {Score = (ecoltMetricValue > 0 && ecoltMetricValue <= 1) ? ecoltMetricValue : -999.9f};
+                {Score = (ecoltMetricValue > 0 && ecoltMetricValue <= 1) ? ecoltMetricValue : EcologyConstants.NoDataValue};
 
             if (totalMetric != null)
             {
