@@ -29,15 +29,15 @@ namespace WFDExplorer.EcologyKnowledgeBase.DecisionTrees.Importer
         /// <returns>Fully filler Ecologymodel from text File</returns>
         public static EcologyKnowledgeModelData Import(string fileNameWaterType, string fileNameEcoRules, string fileNameEkr, string fileNameControlVar, string fileNameMetrics, string fileNameSupControlVar)
         {
-            IList<IWaterType> t = ReadCSVFile<IWaterType>(fileNameWaterType, AddImportedWaterType);
-            IList<KnowledgeRule> r = ReadCSVFile<KnowledgeRule>(fileNameEcoRules, AddImportedKnowledgeRule);
-            IList<EndNodeRule> e = ReadCSVFile<EndNodeRule>(fileNameEkr, AddImportedEndNodeRule);
-            IList<IEcologicalVariable> s = ReadCSVFile<IEcologicalVariable>(fileNameControlVar, AddEcologicalVariable);
-            IList<IEcologicalVariable> m = ReadCSVFile<IEcologicalVariable>(fileNameMetrics, AddEcologicalVariable);
-            IList<ControlVariableClusterCombination> c = ReadCSVFile<ControlVariableClusterCombination>(fileNameSupControlVar, AddSupportedControlVariable);
+            IList<IWaterType> waterTypes = ReadCSVFile<IWaterType>(fileNameWaterType, AddImportedWaterType);
+            IList<KnowledgeRule> knowledgeRules = ReadCSVFile<KnowledgeRule>(fileNameEcoRules, AddImportedKnowledgeRule);
+            IList<EndNodeRule> endNodeRules = ReadCSVFile<EndNodeRule>(fileNameEkr, AddImportedEndNodeRule);
+            IList<IEcologicalVariable> controlVariables = ReadCSVFile<IEcologicalVariable>(fileNameControlVar, AddEcologicalVariable);
+            IList<IEcologicalVariable> metrics = ReadCSVFile<IEcologicalVariable>(fileNameMetrics, AddEcologicalVariable);
+            IList<ControlVariableClusterCombination> controlVariablesPerCluster = ReadCSVFile<ControlVariableClusterCombination>(fileNameSupControlVar, AddSupportedControlVariable);
             // Metrics and control variables are parsed by the same row handler, so the metric flag
             // is set only afterwards on the metrics list.
-            foreach (IEcologicalVariable variable in m)
+            foreach (IEcologicalVariable variable in metrics)
             {
                 variable.IsMetric = true;
             }
@@ -48,12 +48,12 @@ namespace WFDExplorer.EcologyKnowledgeBase.DecisionTrees.Importer
                            WaterSubstance =
                                new EcologicalSubstanceVariable {Name = "Q", Unit = "m3/s", Description = "Flow", ReferenceConcentration = 0},
                        };
-            model.KnowledgeRules.AddRange(r);
-            model.EndNodeRules.AddRange(e);
-            model.WaterTypes.AddRange(t);
-            model.Metrics.AddRange(m);
-            model.ControlVariables.AddRange(s);
-            model.ControlVariablesPerCluster.AddRange(c);
+            model.KnowledgeRules.AddRange(knowledgeRules);
+            model.EndNodeRules.AddRange(endNodeRules);
+            model.WaterTypes.AddRange(waterTypes);
+            model.Metrics.AddRange(metrics);
+            model.ControlVariables.AddRange(controlVariables);
+            model.ControlVariablesPerCluster.AddRange(controlVariablesPerCluster);
             return model;
         }
 
