@@ -67,7 +67,7 @@ namespace SharpMap.SpatialOperations
             {
                 // Only the first component's no-data list is checked. A cell whose value is a
                 // no-data value produces no sample.
-                return filter.FilterCoverageByPolygons(coverage).Where(c => !((IList<IVariable>) coverage.Components)[0].NoDataValues.Contains(c.Z))
+                return filter.FilterCoverageByPolygons(coverage).Where(c => !coverage.Components[0].NoDataValues.Contains(c.Z))
                                 .Select(c => new PointValue
                                 {
                                     X = c.X,

@@ -94,7 +94,7 @@ namespace SharpMap.SpatialOperations
             {
                 // Cells outside the mask are set to this value. The cast assumes the first
                 // component has a double no-data value.
-                var noDataValue = ((double)((IList<IVariable>) coverage.Components)[0].NoDataValue);
+                var noDataValue = (double)coverage.Components[0].NoDataValue;
 
                 // clone the coverage because crop creates a new coverage
                 var croppedCoverage = (ICoverage)coverage.Clone();

@@ -196,7 +196,7 @@ namespace SharpMap.SpatialOperations
             // Interpolation gaps come back as NaN and are replaced by the no-data value of the
             // last component. The merge below only keeps old values for TriangulateNoDataValue, so
             // a NaN slot gets merged as no-data rather than skipped.
-            var noDataValue = (double)((IFunction)resultingCoverage).Components.Last().NoDataValue;
+            var noDataValue = (double)resultingCoverage.Components.Last().NoDataValue;
             for (int i = 0; i < result.Count(); i++)
             {
                 if (double.IsNaN(result[i]))
@@ -212,9 +212,9 @@ namespace SharpMap.SpatialOperations
                 // The old and new arrays must line up one to one with the targets built in
                 // InterpolateToGrid (flow links, cells, vertices or grid points, in grid order).
                 // PointwiseOperateValues throws if the lengths differ.
-                var oldVals = ((IFunction)resultingCoverage).GetValues<double>().ToArray();
+                var oldVals = resultingCoverage.GetValues<double>().ToArray();
                 var newVals = PointwiseOperateValues(oldVals, result, (double)resultingCoverage.Components[0].NoDataValue);
-                ((IFunction)resultingCoverage).SetValues(newVals);
+                resultingCoverage.SetValues(newVals);
             }
 
             Output.Provider = new CoverageFeatureProvider { Coverage = resultingCoverage, CoordinateSystem = CoordinateSystem };
@@ -279,29 +279,29 @@ namespace SharpMap.SpatialOperations
                 oy = grid.FlowLinks.Select(fl => fl.GetCenter(grid.Vertices).Y).ToArray();
                 if (InterpolationMethod == SpatialInterpolationMethod.Averaging)
                 {
-                    int num = grid.FlowLinks.Count;
-                    px = new double[num, 4];
-                    py = new double[num, 4];
-                    m = new int[num];
-                    for (int i = 0; i < num; i++)
+                    int flowLinkCount = grid.FlowLinks.Count;
+                    px = new double[flowLinkCount, 4];
+                    py = new double[flowLinkCount, 4];
+                    m = new int[flowLinkCount];
+                    for (int i = 0; i < flowLinkCount; i++)
                     {
                         var fl = grid.FlowLinks[i];
-                        Cell n = (fl.CellFromIndex >= 0) ? grid.Cells[fl.CellFromIndex] : null;
-                        Cell o = (fl.CellToIndex >= 0) ? grid.Cells[fl.CellToIndex] : null;
+                        Cell fromCell = (fl.CellFromIndex >= 0) ? grid.Cells[fl.CellFromIndex] : null;
+                        Cell toCell = (fl.CellToIndex >= 0) ? grid.Cells[fl.CellToIndex] : null;
                         var v = grid.Vertices[fl.Edge.VertexFromIndex];
                         var v2 = grid.Vertices[fl.Edge.VertexToIndex];
 
                         // Each flow-link polygon is cell centre, edge start, other cell centre,
                         // edge end. On a boundary link the missing cell is replaced by the edge
                         // centre, so the polygon becomes a triangle with a repeated point.
-                        px[i, 0] = (n != null) ? n.CenterX : fl.Edge.GetEdgeCenter(grid).X;
+                        px[i, 0] = (fromCell != null) ? fromCell.CenterX : fl.Edge.GetEdgeCenter(grid).X;
                         px[i, 1] = v.X;
-                        px[i, 2] = (o != null) ? o.CenterX : fl.Edge.GetEdgeCenter(grid).X; // use flow link centers as dummy points
+                        px[i, 2] = (toCell != null) ? toCell.CenterX : fl.Edge.GetEdgeCenter(grid).X; // use flow link centers as dummy points
                         px[i, 3] = v2.X;
 
-                        py[i, 0] = (n != null) ? n.CenterY : fl.Edge.GetEdgeCenter(grid).Y;  // use flow link centers as dummy points
+                        py[i, 0] = (fromCell != null) ? fromCell.CenterY : fl.Edge.GetEdgeCenter(grid).Y;  // use flow link centers as dummy points
                         py[i, 1] = v.Y;
-                        py[i, 2] = (o != null) ? o.CenterY : fl.Edge.GetEdgeCenter(grid).Y; // use flow link centers as dummy points
+                        py[i, 2] = (toCell != null) ? toCell.CenterY : fl.Edge.GetEdgeCenter(grid).Y; // use flow link centers as dummy points
                         py[i, 3] = v2.Y;
 
                         m[i] = 4;
@@ -311,18 +311,18 @@ namespace SharpMap.SpatialOperations
 
             if (targetCoverage is UnstructuredGridCellCoverage)
             {
-                ox = grid.Cells.Select(c => (double)c.CenterX).ToArray();
-                oy = grid.Cells.Select(c => (double)c.CenterY).ToArray();
+                ox = grid.Cells.Select(c => c.CenterX).ToArray();
+                oy = grid.Cells.Select(c => c.CenterY).ToArray();
                 if (InterpolationMethod == SpatialInterpolationMethod.Averaging)
                 {
-                    int num = grid.Cells.Count;
+                    int cellCount = grid.Cells.Count;
                     // Cells are assumed to have at most six vertices. A cell with more would
                     // overflow the second array dimension at m[i].
                     const int maxCellVertexCount = 6;
-                    px = new double[num, maxCellVertexCount];
-                    py = new double[num, maxCellVertexCount];
-                    m = new int[num];
-                    for (int i = 0; i < num; i++)
+                    px = new double[cellCount, maxCellVertexCount];
+                    py = new double[cellCount, maxCellVertexCount];
+                    m = new int[cellCount];
+                    for (int i = 0; i < cellCount; i++)
                     {
                         var c = grid.Cells[i];
                         var ni = c.VertexIndices.Length;
@@ -361,11 +361,11 @@ namespace SharpMap.SpatialOperations
                     // The row width equals the largest number of cells around any vertex. For
                     // example, if the most cells meeting at a vertex is 6, every row gets 6 slots.
                     int maxCell = grid.VertexToCellIndices.Values.Max(l => l.Count);
-                    int n = grid.Vertices.Count;
-                    px = new double[n, maxCell];
-                    py = new double[n, maxCell];
-                    m = new int[n];
-                    for (int i = 0; i < n; i++)
+                    int vertexCount = grid.Vertices.Count;
+                    px = new double[vertexCount, maxCell];
+                    py = new double[vertexCount, maxCell];
+                    m = new int[vertexCount];
+                    for (int i = 0; i < vertexCount; i++)
                     {
                         var v = grid.Vertices[i];
                         for (int j = 0; j < maxCell; j++)
