@@ -73,17 +73,16 @@ namespace SharpMap.SpatialOperations
         private bool EqualCoordinates(Coordinate c1, Coordinate c2)
         {
             // Get average size of dimensions for relative scale
-            double dxBoundingBox = c1.X - c2.X;
-            // The sums give the scale for the relative tolerance, not a bounding box. Two points
-            // mirrored through the origin have a zero sum, so they never match unless both sit at
-            // the origin.
-            double dxBoundingBoxRelative = c1.X + c2.X;
-            double dyBoundingBox = c1.Y - c2.Y;
-            double dyBoundingBoxRelative = c1.Y + c2.Y;
+            double dx = c1.X - c2.X;
+            // The sums give the scale for the relative tolerance. Two points mirrored through the
+            // origin have a zero sum, so they never match unless both sit at the origin.
+            double sumX = c1.X + c2.X;
+            double dy = c1.Y - c2.Y;
+            double sumY = c1.Y + c2.Y;
             // Square to avoid needing sqrt operation and keep everything positive
-            return dxBoundingBox*dxBoundingBox + dyBoundingBox*dyBoundingBox <=
-                   RelativeSnappingDistance*RelativeSnappingDistance*(dxBoundingBoxRelative*dxBoundingBoxRelative +
-                                                                      dyBoundingBoxRelative*dyBoundingBoxRelative);
+            return dx*dx + dy*dy <=
+                   RelativeSnappingDistance*RelativeSnappingDistance*(sumX*sumX +
+                                                                      sumY*sumY);
         }
         
         /// <summary>
@@ -216,15 +215,15 @@ namespace SharpMap.SpatialOperations
             int nValues = coverage.Components[0].Values.Count;
 
             // Cache the polygon points in a Euclidean XY cartesean coordinate system
-            var polygonInXAndY = new Dictionary<Polygon, double[]>();
+            var polygonXs = new Dictionary<Polygon, double[]>();
             // The X and Y arrays are kept per polygon because IsPointInPolygon takes separate
             // coordinate arrays. Polygon.Coordinates also includes the coordinates of any holes,
             // in the same sequence.
-            var polygonInYAndX = new Dictionary<Polygon, double[]>();
+            var polygonYs = new Dictionary<Polygon, double[]>();
             foreach (Polygon p in Polygons)
             {
-                polygonInXAndY[p] = p.Coordinates.Select(c => c.X).ToArray();
-                polygonInYAndX[p] = p.Coordinates.Select(c => c.Y).ToArray();
+                polygonXs[p] = p.Coordinates.Select(c => c.X).ToArray();
+                polygonYs[p] = p.Coordinates.Select(c => c.Y).ToArray();
             }
             // Loop through all the values
             for (int i = 0; i < nValues; i++)
@@ -244,8 +243,8 @@ namespace SharpMap.SpatialOperations
                         {
                             isInAPolygon = PointInPolygon.IsPointInPolygon(valueCoordinate.X, valueCoordinate.Y,
                                                                            polygon.NumPoints,
-                                                                           polygonInXAndY[polygon],
-                                                                           polygonInYAndX[polygon]);
+                                                                           polygonXs[polygon],
+                                                                           polygonYs[polygon]);
                             // The first polygon that contains the value decides. Overlapping
                             // polygons are not counted twice.
                             if (isInAPolygon)
@@ -605,16 +604,16 @@ namespace SharpMap.SpatialOperations
             var fixedSize = cov.Arguments[1].FixedSize;
             // The flat index is split row-major on the size of the second argument. Example: with
             // FixedSize 4, i = 9 gives indices [2, 1].
-            int fstCoordinateIndex = (int) (i/fixedSize);
-            int sndCoordinateIndex = (int) (i - fstCoordinateIndex*cov.Arguments[1].FixedSize);
+            int fstCoordinateIndex = i/fixedSize;
+            int sndCoordinateIndex = i - fstCoordinateIndex*cov.Arguments[1].FixedSize;
             cov.Components[0].Values[new[] {fstCoordinateIndex, sndCoordinateIndex}] = value;
         }
         
         private static T GetCoverageValueTwoArguments<T>(ICoverage cov, int i) where T : IConvertible
         {
             int fixedSize = cov.Arguments[1].FixedSize;
-            int fstCoordinateIndex = (int) (i/fixedSize);
-            int sndCoordinateIndex = (int) (i - fstCoordinateIndex*cov.Arguments[1].FixedSize);
+            int fstCoordinateIndex = i/fixedSize;
+            int sndCoordinateIndex = i - fstCoordinateIndex*cov.Arguments[1].FixedSize;
             return (T) cov.Components[0].Values[new[] {fstCoordinateIndex, sndCoordinateIndex}];
         }
 
