@@ -77,7 +77,7 @@ namespace SharpMap.Layers
 
                 // The "input" entry wraps the layer's data source in a proxy. The second
                 // constructor later looks it up by this same name.
-                var inputOperation = new SpatialOperationData((ISpatialOperation)SpatialOperationSet) { Name = "input", FeatureType = layer.DataSource.FeatureType, Provider = new FeatureProviderProxy { Source = layer.DataSource } };
+                var inputOperation = new SpatialOperationData(SpatialOperationSet) { Name = "input", FeatureType = layer.DataSource.FeatureType, Provider = new FeatureProviderProxy { Source = layer.DataSource } };
                 SpatialOperationSet.Inputs.Add(inputOperation);
 
                 // The child keeps the same lock on its name as the layer it derives from.

@@ -499,35 +499,35 @@ namespace SharpMap.Rendering.Optimize
         /// <returns>
         /// edge points
         /// </returns>
-        private static List<double[]> GetSomeEdgePoints(CartesianVerticesGrid indexedCartesianValueGrid, int maximumNumberOfPointsOnEachEdge = 0)
+        private static List<double[]> GetSomeEdgePoints(CartesianVerticesGrid verticesGrid, int maximumNumberOfPointsOnEachEdge = 0)
         {
             var points = new List<double[]>();
             // The step in whole cells keeps the points on each edge at no more than about the
             // requested maximum. For example, 250 cells with a maximum of 100 gives a step of 3,
             // so 84 points. A maximum of 0 or less takes every cell.
-            int stepX = maximumNumberOfPointsOnEachEdge <= 0 ? 1 : (indexedCartesianValueGrid.CellCountX / maximumNumberOfPointsOnEachEdge) + 1;
-            int stepY = maximumNumberOfPointsOnEachEdge <= 0 ? 1 : (indexedCartesianValueGrid.CellCountY / maximumNumberOfPointsOnEachEdge) + 1;
+            int stepX = maximumNumberOfPointsOnEachEdge <= 0 ? 1 : (verticesGrid.CellCountX / maximumNumberOfPointsOnEachEdge) + 1;
+            int stepY = maximumNumberOfPointsOnEachEdge <= 0 ? 1 : (verticesGrid.CellCountY / maximumNumberOfPointsOnEachEdge) + 1;
 
             // The edges are walked counter-clockwise, bottom, right, top and left. Each loop
             // leaves out its end corner, which the next loop starts with, so no point is repeated.
-            for (double x = indexedCartesianValueGrid.MinX; x < indexedCartesianValueGrid.MaxX; x += stepX * indexedCartesianValueGrid.CellSizeX)
+            for (double x = verticesGrid.MinX; x < verticesGrid.MaxX; x += stepX * verticesGrid.CellSizeX)
             {
-                points.Add(new[] { x, indexedCartesianValueGrid.MinY });
+                points.Add(new[] { x, verticesGrid.MinY });
             }
 
-            for (double y = indexedCartesianValueGrid.MinY; y < indexedCartesianValueGrid.MaxY; y += stepY * indexedCartesianValueGrid.CellSizeY)
+            for (double y = verticesGrid.MinY; y < verticesGrid.MaxY; y += stepY * verticesGrid.CellSizeY)
             {
-                points.Add(new[] { indexedCartesianValueGrid.MaxX, y });
+                points.Add(new[] { verticesGrid.MaxX, y });
             }
 
-            for (double x = indexedCartesianValueGrid.MaxX; x > indexedCartesianValueGrid.MinX; x -= stepX * indexedCartesianValueGrid.CellSizeX)
+            for (double x = verticesGrid.MaxX; x > verticesGrid.MinX; x -= stepX * verticesGrid.CellSizeX)
             {
-                points.Add(new[] { x, indexedCartesianValueGrid.MaxY });
+                points.Add(new[] { x, verticesGrid.MaxY });
             }
 
-            for (double y = indexedCartesianValueGrid.MaxY; y > indexedCartesianValueGrid.MinY; y -= stepY * indexedCartesianValueGrid.CellSizeY)
+            for (double y = verticesGrid.MaxY; y > verticesGrid.MinY; y -= stepY * verticesGrid.CellSizeY)
             {
-                points.Add(new[] { indexedCartesianValueGrid.MinX, y });
+                points.Add(new[] { verticesGrid.MinX, y });
             }
 
             return points;
