@@ -148,7 +148,7 @@ namespace SharpMap.Rendering.Thematics
                 var args = new LocationInterceptionArgsImpl<string>(this, Arguments.Empty);
                 args.TypedBinding = LabelBinding.singleton;
                 args.TypedValue = value;
-                ((LocationInterceptionArgs)args).LocationName = "Label";
+                args.LocationName = "Label";
                 entityAspect.OnPropertySet(args);
             }
         }
@@ -179,7 +179,7 @@ namespace SharpMap.Rendering.Thematics
                     var args = new LocationInterceptionArgsImpl<Bitmap>(this, Arguments.Empty);
                     args.TypedBinding = SymbolBinding.singleton;
                     args.TypedValue = value;
-                    ((LocationInterceptionArgs)args).LocationName = "Symbol";
+                    args.LocationName = "Symbol";
                     entityAspect.OnPropertySet(args);
                 }
             }
@@ -195,7 +195,7 @@ namespace SharpMap.Rendering.Thematics
                 var args = new LocationInterceptionArgsImpl<IStyle>(this, Arguments.Empty);
                 args.TypedBinding = StyleBinding.singleton;
                 args.TypedValue = value;
-                ((LocationInterceptionArgs)args).LocationName = "Style";
+                args.LocationName = "Style";
                 entityAspect.OnPropertySet(args);
             }
         }
@@ -258,11 +258,10 @@ namespace SharpMap.Rendering.Thematics
         /// </summary>
         [DebuggerNonUserCode]
         protected virtual object MemberwiseClone ( ) {
-            ThemeItem result_0000;
-            result_0000 = (ThemeItem)base.MemberwiseClone ( );
-            result_0000.InitializeEntityAspect ( );
-            ( (InstanceLevelAspect)( result_0000.entityAspect ) ).OnCloned ( (ICloneAwareAspect)( entityAspect ) );
-            return result_0000;
+            var clone = (ThemeItem)base.MemberwiseClone ( );
+            clone.InitializeEntityAspect ( );
+            clone.entityAspect.OnCloned ( entityAspect );
+            return clone;
         }
 
         #region Fields
