@@ -78,7 +78,7 @@ namespace SharpMap.Layers
         protected override void OnRenderCore(Graphics g, ITheme theme)
         {
             // Only edges are drawn, using the optimized version of the cached grid.
-            var renderableGrid = GetOptimizeddGrid(GetRenderableGrid(), GridElementType.Edges, -1);
+            var renderableGrid = GetOptimizedGrid(GetRenderableGrid(), GridElementType.Edges, -1);
             
             var gridRenderer = new GridEdgeRenderer();
             gridRenderer.Render(renderer, renderableGrid, PerformProjection);

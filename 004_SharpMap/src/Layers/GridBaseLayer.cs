@@ -404,7 +404,7 @@ namespace SharpMap.Layers
             // and values were given.
             bool needsValues = coverageRenderer.ReduceValues && (values != null);
 
-            IRenderableGrid renderableGrid = GetOptimizeddGrid(GetRenderableGrid(), coverageRenderer.ElementTypeToReduceBeforeRendering, 
+            IRenderableGrid renderableGrid = GetOptimizedGrid(GetRenderableGrid(), coverageRenderer.ElementTypeToReduceBeforeRendering, 
                 coverageRenderer.FixedPixelSizeOfElements, needsValues, ref values, theme);
 
             coverageRenderer.Render(renderer, 
@@ -415,14 +415,14 @@ namespace SharpMap.Layers
                 null);
         }
 
-        protected IRenderableGrid GetOptimizeddGrid(IRenderableGrid renderableGrid, GridElementType elementType, int fixedSize = -1)
+        protected IRenderableGrid GetOptimizedGrid(IRenderableGrid renderableGrid, GridElementType elementType, int fixedSize = -1)
         {
             // Passes no values and no value reduction, so only the geometry is simplified.
             IList<double> values = null; //no point of simplifying the grid without the values yet
-            return GetOptimizeddGrid(renderableGrid, elementType, fixedSize, false, ref values);
+            return GetOptimizedGrid(renderableGrid, elementType, fixedSize, false, ref values);
         }
 
-        private IRenderableGrid GetOptimizeddGrid(IRenderableGrid renderableGrid, GridElementType elementType, int fixedSize, bool reduceValues, 
+        private IRenderableGrid GetOptimizedGrid(IRenderableGrid renderableGrid, GridElementType elementType, int fixedSize, bool reduceValues, 
             ref IList<double> values, ITheme localTheme = null)
         {
             // With optimization off, the full grid is rendered unchanged.

@@ -156,7 +156,7 @@ namespace SharpMap.Layers
         {
             var renderableGrid = GetRenderableGrid();
 
-            var optimized = GetOptimizeddGrid(renderableGrid, GridElementType.Edges, -1);
+            var optimized = GetOptimizedGrid(renderableGrid, GridElementType.Edges, -1);
             gridRenderer.Render(renderer, optimized, PerformProjection);
         }
         
