@@ -107,7 +107,7 @@ namespace SharpMap.SpatialOperations
             {
                 // source is a point cloud 
                 var pointValues = MainInput.Provider.Features.Cast<IPointValue>().ToList();
-                var points = new { points = pointValues.Select(p => new Coordinate(p.X, p.Y)).ToList() };
+                var points = pointValues.Select(p => new Coordinate(p.X, p.Y)).ToList();
                 values = pointValues.Select(p => p.Value).ToList();
                 mask = Enumerable.Repeat(false, values.Count).ToList();
                 for (int i = 0; i < mask.Count; i++)
@@ -117,7 +117,7 @@ namespace SharpMap.SpatialOperations
                         // The envelope test is a quick rejection before the more expensive exact
                         // containment test. A sample that lies in several polygons is simply
                         // marked true again.
-                        if (polygon.EnvelopeInternal.Contains(points.points[i])
+                        if (polygon.EnvelopeInternal.Contains(points[i])
                             && polygon.Contains(pointValues[i].Geometry))
                         {
                             mask[i] = true;
@@ -128,17 +128,17 @@ namespace SharpMap.SpatialOperations
 
                 // A point cloud has no no-data value of its own, so NaN is used as the no-data
                 // marker.
-                var newValues = Smooth(points.points, values, mask, double.NaN);
+                var newValues = Smooth(points, values, mask, double.NaN);
 
                 Output.Provider = new PointCloudFeatureProvider
                                        {
                                            PointCloud = new PointCloud
                                                             {
-                                                                PointValues = Enumerable.Range(0, points.points.Count).Select(i =>
+                                                                PointValues = Enumerable.Range(0, points.Count).Select(i =>
                                                                     new PointValue
                                                                         {
-                                                                            X = points.points[i].X,
-                                                                            Y = points.points[i].Y,
+                                                                            X = points[i].X,
+                                                                            Y = points[i].Y,
                                                                             Value = newValues[i]
                                                                         }).ToList<IPointValue>(),
                                                                 CoordinateSystem = CoordinateSystem
@@ -151,12 +151,12 @@ namespace SharpMap.SpatialOperations
                 var sourceCoverage = MainInput.Provider.GetFeature(0) as ICoverage;
                 double noDataValue = 0;
                 values = sourceCoverage.Components[0].Values.Cast<double>().ToList();
-                var points = new { points = new List<Coordinate>() };
+                var points = new List<Coordinate>();
                 mask = Enumerable.Repeat(false, values.Count).ToList();
                 for (int i = 0; i < values.Count; i++)
                 {
                     var point = FeatureProviderMask.GetCoverageLocation(sourceCoverage, i);
-                    points.points.Add(point);
+                    points.Add(point);
                     foreach (var polygon in Polygons)
                     {
                         if (polygon.EnvelopeInternal.Contains(point)
@@ -171,7 +171,7 @@ namespace SharpMap.SpatialOperations
                 // The coverage's no-data value is taken from its first component, the same
                 // component whose values are smoothed.
                 noDataValue = (double)sourceCoverage.Components[0].NoDataValue;
-                var newValues = Smooth(points.points, values, mask, noDataValue);
+                var newValues = Smooth(points, values, mask, noDataValue);
 
                 // Results are written to a clone, so the input coverage's values are not replaced.
                 var outputCoverage = (ICoverage)((ICloneable)sourceCoverage).Clone();
