@@ -63,26 +63,26 @@ namespace SharpMap.SpatialOperations
             if (item.Name != MaskInputName || item.Provider == null)
                 return;
 
-            var incc = item.Provider.Features as System.ComponentModel.INotifyPropertyChanged;
-            if (incc == null) 
+            var notifyingFeatures = item.Provider.Features as System.ComponentModel.INotifyPropertyChanged;
+            if (notifyingFeatures == null) 
                 return;
 
             switch (e.Action)
             {
                 case NotifyCollectionChangeAction.Add:
-                    incc.PropertyChanged += ProviderOnFeaturesChanged;
+                    notifyingFeatures.PropertyChanged += ProviderOnFeaturesChanged;
                     break;
                 case NotifyCollectionChangeAction.Remove:
-                    incc.PropertyChanged -= ProviderOnFeaturesChanged;
+                    notifyingFeatures.PropertyChanged -= ProviderOnFeaturesChanged;
                     break;
                 case NotifyCollectionChangeAction.Replace:
                     // On replace, the handler is moved from the old mask's features to the new
                     // ones so that edits to the old mask no longer dirty this operation.
                     var oldProvider = ((ISpatialOperationData)e.OldItem).Provider;
-                    var oldincc = oldProvider == null ? null : oldProvider.Features as System.ComponentModel.INotifyPropertyChanged;
-                    if (oldincc != null)
-                        oldincc.PropertyChanged -= ProviderOnFeaturesChanged;
-                    incc.PropertyChanged += ProviderOnFeaturesChanged;
+                    var oldNotifyingFeatures = oldProvider == null ? null : oldProvider.Features as System.ComponentModel.INotifyPropertyChanged;
+                    if (oldNotifyingFeatures != null)
+                        oldNotifyingFeatures.PropertyChanged -= ProviderOnFeaturesChanged;
+                    notifyingFeatures.PropertyChanged += ProviderOnFeaturesChanged;
                     break;
             }
         }
@@ -108,9 +108,9 @@ namespace SharpMap.SpatialOperations
             // is added without first removing one from an earlier provider.
             if (data.Name == MaskInputName && e.PropertyName == TypeUtils.GetMemberName(() => data.Provider) && data.Provider != null)
             {
-                var incc = data.Provider.Features as System.ComponentModel.INotifyPropertyChanged;
-                if (incc != null)
-                    incc.PropertyChanged += ProviderOnFeaturesChanged;
+                var notifyingFeatures = data.Provider.Features as System.ComponentModel.INotifyPropertyChanged;
+                if (notifyingFeatures != null)
+                    notifyingFeatures.PropertyChanged += ProviderOnFeaturesChanged;
             }
             PropertyChanged?.Invoke(sender, e);
         }
