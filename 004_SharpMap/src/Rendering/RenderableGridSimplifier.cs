@@ -376,12 +376,12 @@ namespace SharpMap.Rendering
             // The math transform can only be recovered when the projection delegate is bound to a
             // CoordinateTransformationCache. Any other delegate leads to the path without
             // reprojection, even if it projects.
-            var coordinateTransformation = PerformProjection == null ? null : PerformProjection.Target as CoordinateTransformationCache;
-            var iCoordinateTransformation = coordinateTransformation == null ? null : coordinateTransformation.CoordinateTransformation;
-            var inverseCoordinateTransformation = iCoordinateTransformation == null ? null : iCoordinateTransformation.MathTransform;
-            // This is the forward math transform from the coordinate transformation, despite the
-            // variable's name. It is passed as the transform into map coordinates.
-            return RegularRenderableGridSimplifier.GetOptimizedGrid(regularGridCoverage, inverseCoordinateTransformation, layer.Map, values, theme);
+            var transformationCache = PerformProjection == null ? null : PerformProjection.Target as CoordinateTransformationCache;
+            var coordinateTransformation = transformationCache == null ? null : transformationCache.CoordinateTransformation;
+            var mathTransform = coordinateTransformation == null ? null : coordinateTransformation.MathTransform;
+            // This is the forward math transform from the coordinate transformation. It is passed
+            // as the transform into map coordinates.
+            return RegularRenderableGridSimplifier.GetOptimizedGrid(regularGridCoverage, mathTransform, layer.Map, values, theme);
         }
     }
 }
