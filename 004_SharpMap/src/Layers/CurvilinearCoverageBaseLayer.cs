@@ -267,8 +267,8 @@ namespace SharpMap.Layers
             {
                 if (Theme is GradientTheme)
                 {
-                    var gradientRenderer = Theme as GradientTheme;
-                    if (gradientRenderer == null) return;
+                    var gradientTheme = Theme as GradientTheme;
+                    if (gradientTheme == null) return;
 
                     // An existing gradient theme keeps its colours and is only rescaled to the new
                     // data range; other theme types are left as they are.
@@ -281,7 +281,7 @@ namespace SharpMap.Layers
                         return;
                     }
 
-                    gradientRenderer.ScaleTo(min, max);
+                    gradientTheme.ScaleTo(min, max);
                 }
             }
         }

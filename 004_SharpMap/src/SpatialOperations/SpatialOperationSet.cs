@@ -150,12 +150,12 @@ namespace SharpMap.SpatialOperations
 
         public virtual void SubscribeToOperationCollectionChanged()
         {
-               ((INotifyCollectionChange)(object)this).CollectionChanging += OnCollectionChanging;    
+            CollectionChanging += OnCollectionChanging;
         }
 
         public virtual void UnSubscribeToOperationCollectionChanged()
         {
-            ((INotifyCollectionChange)(object)this).CollectionChanging -= OnCollectionChanging;
+            CollectionChanging -= OnCollectionChanging;
         }
 
         public virtual ISpatialOperationData Output
