@@ -110,21 +110,21 @@ namespace SharpMap.Layers
 
                     // The last column and row have no neighbour, so index i + 1 or j + 1 is never
                     // read there.
-                    bool hasSouthEastEdge = i != grid.NumberOfCellsX - 1;
-                    bool hasSouthSouthEdge = j != grid.NumberOfCellsY - 1;
+                    bool hasEastEdge = i != grid.NumberOfCellsX - 1;
+                    bool hasSouthEdge = j != grid.NumberOfCellsY - 1;
 
-                    double topRightX = hasSouthEastEdge ? grid.GetVertexX(i + 1, j) : double.NaN;
-                    double topRightY = hasSouthEastEdge ? grid.GetVertexY(i + 1, j) : double.NaN;
+                    double topRightX = hasEastEdge ? grid.GetVertexX(i + 1, j) : double.NaN;
+                    double topRightY = hasEastEdge ? grid.GetVertexY(i + 1, j) : double.NaN;
                     // This "present" test matches the constructor's gap test, so indexMap here is
                     // never -1.
                     bool hasTopRightVertex = !double.IsNaN(topRightX) || !double.IsNaN(topRightY);
 
-                    double bottomLeftX = hasSouthSouthEdge ? grid.GetVertexX(i, j + 1) : double.NaN;
-                    double bottomLeftY = hasSouthSouthEdge ? grid.GetVertexY(i, j + 1) : double.NaN;
+                    double bottomLeftX = hasSouthEdge ? grid.GetVertexX(i, j + 1) : double.NaN;
+                    double bottomLeftY = hasSouthEdge ? grid.GetVertexY(i, j + 1) : double.NaN;
                     bool hasBottomLeftVertex = !double.IsNaN(bottomLeftX) || !double.IsNaN(bottomLeftY);
 
-                    double bottomRightX = hasSouthEastEdge && hasSouthSouthEdge ? grid.GetVertexX(i + 1, j + 1) : double.NaN;
-                    double bottomRightY = hasSouthEastEdge && hasSouthSouthEdge ? grid.GetVertexY(i + 1, j + 1) : double.NaN;
+                    double bottomRightX = hasEastEdge && hasSouthEdge ? grid.GetVertexX(i + 1, j + 1) : double.NaN;
+                    double bottomRightY = hasEastEdge && hasSouthEdge ? grid.GetVertexY(i + 1, j + 1) : double.NaN;
                     bool hasBottomRightVertex = !double.IsNaN(bottomRightX) || !double.IsNaN(bottomRightY);
 
                     #region Add cell edges
