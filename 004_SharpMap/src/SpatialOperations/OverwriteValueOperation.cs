@@ -27,8 +27,7 @@ namespace SharpMap.SpatialOperations
         public OverwriteValueOperation()
         {
             // update the operations
-            var mainInputs = Inputs;
-            mainInputs.Add(new SpatialOperationData(this) { Name = MainInputName, FeatureType = typeof(ICoverage) });
+            Inputs.Add(new SpatialOperationData(this) { Name = MainInputName, FeatureType = typeof(ICoverage) });
         }
         #endregion
         #region Fields

@@ -123,9 +123,9 @@ namespace SharpMap.SpatialOperations
             // still marking this data dirty.
             set
             {
-                if (source != null) ((INotifyPropertyChanged)source).PropertyChanged -= Source_PropertyChanged;
+                if (source != null) source.PropertyChanged -= Source_PropertyChanged;
                 source = value;
-                if (source != null) ((INotifyPropertyChanged)source).PropertyChanged += Source_PropertyChanged;
+                if (source != null) source.PropertyChanged += Source_PropertyChanged;
                 OnPropertyChanged(nameof(Source));
             }
         }
@@ -176,9 +176,7 @@ namespace SharpMap.SpatialOperations
         /// </summary>
         public virtual void SetDirty()
         {
-            var originalDirty = Dirty;
-
-            if(originalDirty) return;
+            if(Dirty) return;
 
             Dirty = true;
         }
