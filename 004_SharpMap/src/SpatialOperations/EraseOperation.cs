@@ -59,7 +59,7 @@ namespace SharpMap.SpatialOperations
             {
                 // Features are cloned so that the output never shares feature objects with the
                 // main input.
-                Output.Provider = new FeatureCollection(filter.FilterFeatures(MainInput.Provider).Select(p => (IFeature)((ICloneable)p).Clone()).ToList(), MainInput.Provider.FeatureType)
+                Output.Provider = new FeatureCollection(filter.FilterFeatures(MainInput.Provider).Select(p => (IFeature)p.Clone()).ToList(), MainInput.Provider.FeatureType)
                     {CoordinateSystem = CoordinateSystem};
             }
         }
@@ -72,7 +72,7 @@ namespace SharpMap.SpatialOperations
                                   {
                                       PointCloud = new NetTopologySuite.Extensions.Coverages.PointCloud
                                                        {
-                                                           PointValues = filter.FilterFeatures(MainInput.Provider).Cast<IPointValue>().Select(pv => (IPointValue) ((ICloneable) pv).Clone()).ToList(),
+                                                           PointValues = filter.FilterFeatures(MainInput.Provider).Cast<IPointValue>().Select(pv => (IPointValue)pv.Clone()).ToList(),
                                                            CoordinateSystem = CoordinateSystem
                                                        },
                                       CoordinateSystem = CoordinateSystem
@@ -92,7 +92,7 @@ namespace SharpMap.SpatialOperations
                 var noDataValue = (double) original.Components[0].NoDataValue;
                 // The coverage is cloned first so that the mask is applied to a copy and the input
                 // coverage is left as it was.
-                var result = (ICoverage)((ICloneable) original).Clone();
+                var result = (ICoverage)original.Clone();
 
                 filter.ApplyToCoverage<double>(result,
                     (c, v) => v,

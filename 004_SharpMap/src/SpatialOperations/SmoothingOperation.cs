@@ -174,7 +174,7 @@ namespace SharpMap.SpatialOperations
                 var newValues = Smooth(points, values, mask, noDataValue);
 
                 // Results are written to a clone, so the input coverage's values are not replaced.
-                var outputCoverage = (ICoverage)((ICloneable)sourceCoverage).Clone();
+                var outputCoverage = (ICoverage)sourceCoverage.Clone();
                 // SetValues is skipped for a coverage with no values.
                 if (newValues.Any())
                     outputCoverage.SetValues(newValues);

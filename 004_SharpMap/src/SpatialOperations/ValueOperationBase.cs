@@ -49,7 +49,7 @@ namespace SharpMap.SpatialOperations
             if (typeof(IPointValue).IsAssignableFrom(MainInput.Provider.FeatureType))
             {
                 // manual clone to prevent issues after multiple executes
-                var pc = new PointCloud { PointValues = MainInput.Provider.Features.Cast<IPointValue>().Select(pv => (IPointValue)((ICloneable)pv).Clone()).ToList(), CoordinateSystem = CoordinateSystem };
+                var pc = new PointCloud { PointValues = MainInput.Provider.Features.Cast<IPointValue>().Select(pv => (IPointValue)pv.Clone()).ToList(), CoordinateSystem = CoordinateSystem };
                 var originalPointCloudFeatureProvider = new PointCloudFeatureProvider { PointCloud = pc, CoordinateSystem = CoordinateSystem };
 
                 // Only the points that pass the mask are changed; every point is still in the
@@ -72,7 +72,7 @@ namespace SharpMap.SpatialOperations
 
                 if (original != null)
                 {
-                    var result = (ICoverage)((ICloneable)original).Clone();
+                    var result = (ICoverage)original.Clone();
                     var noDataValue = result.Components[0].NoDataValue;
 
                     // The new value for each cell comes from the subclass at the cell's own
