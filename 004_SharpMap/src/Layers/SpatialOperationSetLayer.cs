@@ -368,7 +368,7 @@ namespace SharpMap.Layers
                 // never changes another child.
                 if (Theme != null)
                 {
-                    childSetLayer.Theme = (ITheme) ((ICloneable) Theme).Clone();
+                    childSetLayer.Theme = (ITheme) Theme.Clone();
                 }
                 childLayer = childSetLayer;
             }
@@ -383,7 +383,7 @@ namespace SharpMap.Layers
                                     };
                 if (Theme != null)
                 {
-                    childLayer.Theme = (ITheme) ((ICloneable) Theme).Clone();
+                    childLayer.Theme = (ITheme) Theme.Clone();
                 }
 
                 // set opaque input data. As the number of inputs can change, this is done at first invocation
@@ -401,7 +401,7 @@ namespace SharpMap.Layers
                     // edit.
                     if (inputData.Name != "mask" && Theme != null)
                     {
-                        inputLayer.Theme = (ITheme) ((ICloneable) Theme).Clone();
+                        inputLayer.Theme = (ITheme) Theme.Clone();
                     }
 
                     // Theme of last layer applied on operation
@@ -425,7 +425,7 @@ namespace SharpMap.Layers
 
                 if (Theme != null)
                 {
-                    outputLayer.Theme = (ITheme) ((ICloneable) Theme).Clone();
+                    outputLayer.Theme = (ITheme) Theme.Clone();
                 }
 
                 // Theme of last layer applied on operation

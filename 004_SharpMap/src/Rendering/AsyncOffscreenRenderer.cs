@@ -31,7 +31,7 @@ namespace SharpMap.Rendering
         {
             // The theme is cloned so the background job draws with a snapshot that later edits on
             // the UI thread cannot change mid-render.
-            var theme = layer.Theme == null ? null : (ITheme)((ICloneable)layer.Theme).Clone();
+            var theme = layer.Theme == null ? null : (ITheme)layer.Theme.Clone();
 
             if (!async)
             {
